@@ -1,0 +1,10 @@
+namespace Jurassic
+{
+    /// <summary>
+    /// Empty placeholder with no behaviour.
+    /// </summary>
+    class Triceratops
+    {
+        public Triceratops() { }
+    }
+}
