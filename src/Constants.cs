@@ -20,6 +20,15 @@ namespace QuabeNix
         public const int LEFT_COLUMN = 480;
         public const int RIGHT_COLUMN = 560;
     }
+    /// <summary>
+    /// Indexes into Score.Achievement, each the one its newAchievementScreen shows.
+    /// </summary>
+    static class ACHIEVEMENTS
+    {
+        public const int GAMEGEEK = 0;
+        public const int CYBIL = 2;
+        public const int PROTOTYPE = 4;
+    }
     static class SHOOTGAME
     {
         public const int SPAWN_DELAY = 2500;

@@ -55,7 +55,7 @@ namespace QuabeNix
         /// centre, right. The measured offset becomes the DrawString origin. Any other value leaves
         /// the origin at the top-left.
         /// </summary>
-        public static void drawAnchoredText(SpriteBatch sb, SpriteFont font, string text, Vector2 position, Color color, float scale, int anchor)
+        public static void drawAnchoredText(SpriteBatch sb, SpriteFont font, string text, Vector2 position, Color color, float scale, int anchor = 4)
         {
             Vector2 pos = Vector2.Zero;
             switch (anchor)
@@ -135,9 +135,9 @@ namespace QuabeNix
                 drawLightning(sb, middle, dest, col);
             // A wide coloured line with a thin white core that keeps the same alpha.
             drawLine(sb, origin, middle, 3, col);
-            drawLine(sb, origin, middle, 1, new Color(255, 255, 255, col.A));
+            drawLine(sb, origin, middle, 1, new Color((byte)255, (byte)255, (byte)255, col.A));
             drawLine(sb, middle, dest, 3, col);
-            drawLine(sb, middle, dest, 1, new Color(255, 255, 255, col.A));
+            drawLine(sb, middle, dest, 1, new Color((byte)255, (byte)255, (byte)255, col.A));
         }
 
         public static void drawLine(SpriteBatch sb, Vector2 origin, Vector2 dest, int weight, Color color)

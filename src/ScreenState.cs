@@ -7,9 +7,7 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.GamerServices;
-using SilverSprite.Core;
 
-using Utils = QuabeNix.Infrastructure.Utils;
 
 namespace QuabeNix
 {

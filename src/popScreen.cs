@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.GamerServices;
-using SilverSprite.Core;
 namespace QuabeNix
 {
     enum CONFIRMATION_TYPE { CLOSE, RESET };
