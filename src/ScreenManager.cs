@@ -107,6 +107,7 @@ namespace QuabeNix {
 		protected override void LoadContent() {
 			// Load content belonging to the screen manager.
 			ContentManager content = Game.Content;
+			MusicManager.engine = new AudioEngine("Content/audio.xgs");
 			mManager = new MusicManager(content);
 			
 			spriteBatch = new SpriteBatch(GraphicsDevice);

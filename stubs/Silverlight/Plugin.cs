@@ -50,7 +50,6 @@ namespace System.Windows
             }
             finally
             {
-                game.Dispose();
                 app.RaiseExit();
             }
         }

@@ -1,0 +1,49 @@
+using System;
+using System.IO;
+using System.Windows;
+using QuabeNix;
+using Xunit;
+
+namespace Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void StartupGivesMainPageWhoseGameRunsTheMainMenu()
+        {
+            Game1 game = Harness.Start();
+            Jurassic.MainPage page = (Jurassic.MainPage)Harness.App.RootVisual;
+            Assert.Same(game, page.LayoutRoot.Children[0]);
+            Assert.Equal(5, page.LayoutRoot.Children.Count);
+            Assert.IsType<mainMenu>(Harness.Top());
+        }
+
+        class FailingScreen : GameScreen
+        {
+            public override void Draw(Microsoft.Xna.Framework.GameTime gameTime)
+            {
+                throw new InvalidOperationException("broken \"screen\"");
+            }
+        }
+
+        [Fact]
+        public void ExceptionEscapingTheGameReachesThePage()
+        {
+            TextWriter console = Console.Error;
+            StringWriter page = new StringWriter();
+            Console.SetError(page);
+            try
+            {
+                Jurassic.App app = new Jurassic.App();
+                app.RaiseStartup();
+                Game1.screenManager.AddScreen(new FailingScreen(), null);
+                Plugin.Run(app);
+            }
+            finally
+            {
+                Console.SetError(console);
+            }
+            Assert.Contains("throw new Error(\"Unhandled Error in Silverlight Application broken 'screen'", page.ToString());
+        }
+    }
+}
