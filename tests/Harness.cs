@@ -17,11 +17,32 @@ namespace Tests
 
         public static Game1 Start()
         {
+            Score.resetGame();
+            PuyoScreen.spawnPoint = new Microsoft.Xna.Framework.Vector2(225, 330);
             App = new Jurassic.App();
             App.RaiseStartup();
             Game1 game = ((Jurassic.MainPage)App.RootVisual).game;
+            Game = game;
             game.RunOneFrame();
             return game;
+        }
+
+        public static Game1 Game;
+
+        /// <summary>
+        /// Runs frames of the game until the condition holds, at most ten seconds of them.
+        /// </summary>
+        public static void FramesUntil(System.Func<bool> condition)
+        {
+            for (int i = 0; i < 600 && !condition(); i++)
+                Game.RunOneFrame();
+            Assert.True(condition());
+        }
+
+        public static void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+                Game.RunOneFrame();
         }
 
         public static GameScreen Top()
