@@ -1,4 +1,5 @@
 using System.Linq;
+using Microsoft.Xna.Framework;
 using System.Reflection;
 using Microsoft.Xna.Framework.Input;
 using QuabeNix;
@@ -15,19 +16,35 @@ namespace Tests
     {
         public static Jurassic.App App;
 
+        public static Game1 Game;
+
+        /// <summary>
+        /// The game starts once, as the plug-in starts it; each later call takes it back to its
+        /// main menu with the progress of a new player, as a player would find it.
+        /// </summary>
         public static Game1 Start()
         {
             Score.resetGame();
-            PuyoScreen.spawnPoint = new Microsoft.Xna.Framework.Vector2(225, 330);
-            App = new Jurassic.App();
-            App.RaiseStartup();
-            Game1 game = ((Jurassic.MainPage)App.RootVisual).game;
-            Game = game;
-            game.RunOneFrame();
-            return game;
+            Score.levelScore = 0;
+            PuyoScreen.spawnPoint = new Vector2(225, 330);
+            if (Game == null)
+            {
+                App = new Jurassic.App();
+                App.RaiseStartup();
+                Game = ((Jurassic.MainPage)App.RootVisual).game;
+            }
+            else
+            {
+                foreach (GameScreen screen in Game1.screenManager.GetScreens())
+                    Game1.screenManager.RemoveScreen(screen);
+                Game1.screenManager.unlockedThings.Clear();
+                ActorManager.clearAll();
+                ActorManager.unitsToAdd.Clear();
+                Game1.screenManager.AddScreen(new mainMenu(), null);
+            }
+            Game.RunOneFrame();
+            return Game;
         }
-
-        public static Game1 Game;
 
         /// <summary>
         /// Runs frames of the game until the condition holds, at most ten seconds of them.

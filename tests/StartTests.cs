@@ -34,10 +34,9 @@ namespace Tests
             Console.SetError(page);
             try
             {
-                Jurassic.App app = new Jurassic.App();
-                app.RaiseStartup();
+                Harness.Start();
                 Game1.screenManager.AddScreen(new FailingScreen(), null);
-                Plugin.Run(app);
+                Plugin.Run(Harness.App);
             }
             finally
             {
