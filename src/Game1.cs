@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Xml.Serialization;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
@@ -22,7 +24,7 @@ namespace QuabeNix
 
         public HighScoreData highScoreData;
 
-        public readonly string HighScoresFilename = "highscore.lst";
+        public const string HighScoresFilename = "highscore.lst";
 
         public static IAsyncResult result;
 
@@ -79,10 +81,39 @@ namespace QuabeNix
 
         private static void SaveHighScoresCallback(IAsyncResult result)
         {
+            if (result != null)
+                device = Guide.EndShowStorageDeviceSelector(result);
+            using (StorageContainer container = device.OpenContainer("QuabeNix"))
+            using (FileStream stream = File.Create(Path.Combine(container.Path, HighScoresFilename)))
+            {
+                new XmlSerializer(typeof(HighScoreData)).Serialize(stream, data2save);
+            }
         }
 
+        /// <summary>
+        /// With no saved file the game keeps the defaults that Score starts with.
+        /// </summary>
         private void LoadHighScoresCallback(IAsyncResult result)
         {
+            device = Guide.EndShowStorageDeviceSelector(result);
+            using (StorageContainer container = device.OpenContainer("QuabeNix"))
+            {
+                string path = Path.Combine(container.Path, HighScoresFilename);
+                if (!File.Exists(path))
+                    return;
+                using (FileStream stream = File.OpenRead(path))
+                    highScoreData = (HighScoreData)new XmlSerializer(typeof(HighScoreData)).Deserialize(stream);
+            }
+            Score.level = highScoreData._level;
+            Score.Achievement = highScoreData.Achievement;
+            Score.invertedAxis = highScoreData.invertedAxis;
+            Score.maxColors = highScoreData.maxColors;
+            Score.normalLevelCounter = highScoreData.normalLevelCounter;
+            Score.score = highScoreData.score;
+            Score.tutorialViewed = highScoreData.tutorialViewed;
+            Score.unlockedGems = highScoreData.unlockedGems;
+            Score.unlockedMiniGames = highScoreData.unlockedMiniGames;
+            Score.difficulty = highScoreData._difficulty;
         }
 
         //Description: returns the smallest angle between two angles
@@ -134,6 +165,7 @@ namespace QuabeNix
             // The main menu is queued before base.Initialize, so the screen manager starts with
             // it.
             Game1.screenManager.AddScreen(new mainMenu(), null);
+            Guide.BeginShowStorageDeviceSelector(LoadHighScoresCallback, null);
             base.Initialize();
         }
 

@@ -16,6 +16,18 @@ namespace Tests
     {
         public static Jurassic.App App;
 
+        /// <summary>
+        /// The storage device of these tests is a folder of their own.
+        /// </summary>
+        public static readonly string SaveFile;
+
+        static Harness()
+        {
+            string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "tests-" + System.Guid.NewGuid());
+            System.Environment.SetEnvironmentVariable("XDG_DATA_HOME", data);
+            SaveFile = System.IO.Path.Combine(data, "QuabeNix", Game1.HighScoresFilename);
+        }
+
         public static Game1 Game;
 
         /// <summary>

@@ -17,6 +17,7 @@ namespace Tests
         public void TutorialStepsThroughTextAndPlayThenGivesWayToALevel()
         {
             Harness.Start();
+            System.IO.File.Delete(Harness.SaveFile);
             Press(Keys.Space);
             Harness.FramesUntil(() => Harness.Top() is inGameTutorialScreen);
             inGameTutorialScreen tutorial = (inGameTutorialScreen)Harness.Top();
@@ -54,6 +55,7 @@ namespace Tests
             Assert.IsType<PuyoScreen>(screens[1]);
             Assert.IsType<newLevelScreen>(screens[2]);
             Assert.Equal(150, Score.playerLife);
+            Assert.Contains("<tutorialViewed>true</tutorialViewed>", System.IO.File.ReadAllText(Harness.SaveFile));
         }
 
         [Fact]

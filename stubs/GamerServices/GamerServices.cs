@@ -35,5 +35,10 @@ namespace Microsoft.Xna.Framework.GamerServices
                 callback(result);
             return result;
         }
+
+        public static StorageDevice EndShowStorageDeviceSelector(IAsyncResult result)
+        {
+            return new StorageDevice();
+        }
     }
 }
