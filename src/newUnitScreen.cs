@@ -64,8 +64,8 @@ namespace QuabeNix
             ficha = content.Load<Texture2D>("ficha");
             a_ficha = new Animation(9,7, 60, 30, ficha);
             background = content.Load<Texture2D>("screens/new character/newcharacter");
-            // Walk texture names are one-based, e.g. unit 0 loads h1walk.
-            unitTex = content.Load<Texture2D>("h" + (_unit + 1) + "walk");
+            // Walk texture names are one-based, e.g. unit 0 loads H1walk.
+            unitTex = content.Load<Texture2D>("H" + (_unit + 1) + "walk");
             unitAnim = new Animation(ANIMATION.HUMAN_WALK_ANIM[_unit, 0], ANIMATION.HUMAN_WALK_ANIM[_unit, 1], ANIMATION.HUMAN_WALK_ANIM[_unit, 2], ANIMATION.HUMAN_WALK_ANIM[_unit, 3], unitTex);
             base.LoadContent();
         }

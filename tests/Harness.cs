@@ -38,6 +38,7 @@ namespace Tests
         {
             Score.resetGame();
             Score.levelScore = 0;
+            typeof(Score).GetField("subsequentPerfects", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
             PuyoScreen.spawnPoint = new Vector2(225, 330);
             if (Game == null)
             {
