@@ -110,6 +110,8 @@ namespace Tests
             Dino dino = Assert.Single(ActorManager.enemies, d => !d.IsIdle);
             Harness.Frames(10);
             Assert.True(dino.Position.X < 640);
+            ActorManager.addUnit(0, dino.Position - new Vector2(20, 0), PuyoScreen.a_hwalk[0], PuyoScreen.a_hattack[0], 0);
+            Harness.FramesUntil(() => dino.lives < dino.totalLives);
 
             Score.dinoLife = 0;
             Harness.Frames(1);
