@@ -114,6 +114,10 @@ namespace QuabeNix
             Score.unlockedGems = highScoreData.unlockedGems;
             Score.unlockedMiniGames = highScoreData.unlockedMiniGames;
             Score.difficulty = highScoreData._difficulty;
+            // The end of the web demo, queued when the ninth level was left, is queued again for
+            // progress saved after it.
+            if (Score.normalLevelCounter > 8)
+                Game1.screenManager.unlockedThings.Add(new purchaseScreen());
         }
 
         //Description: returns the smallest angle between two angles

@@ -47,6 +47,18 @@ namespace Tests
         }
 
         [Fact]
+        public void ProgressSavedPastTheNinthLevelStillEndsTheDemo()
+        {
+            Harness.Start();
+            Score.normalLevelCounter = 8;
+            Score.nextLevel();
+            Game1.screenManager.unlockedThings.Clear();
+
+            LoadAsTheGameStarts();
+            Assert.IsType<purchaseScreen>(Assert.Single(Game1.screenManager.unlockedThings));
+        }
+
+        [Fact]
         public void StartWithNoSavedFileKeepsTheDefaults()
         {
             Harness.Start();
