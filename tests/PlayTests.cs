@@ -120,7 +120,7 @@ namespace Tests
         }
 
         [Fact]
-        public void PauseHoldsTheLevelAndQuittingReturnsToTheMenu()
+        public void PauseHoldsTheLevelUntilItIsLeft()
         {
             PuyoScreen level = Level(0);
             Press(Keys.Space);
@@ -137,7 +137,12 @@ namespace Tests
             Assert.False(level.paused);
             Harness.Frames(2);
             Assert.True(Score.time > time);
+        }
 
+        [Fact]
+        public void QuittingAsksThenReturnsToTheMenuWithItsMusic()
+        {
+            PuyoScreen level = Level(0);
             Press(Keys.Space);
             Harness.FramesUntil(() => Harness.Top().ScreenState == ScreenState.Active);
             GameScreen pause = Harness.Top();
