@@ -68,7 +68,7 @@ namespace System.Windows
             XElement root = XElement.Load(path);
             FrameworkElement scope = component as FrameworkElement;
             foreach (XElement child in root.Elements())
-                AddChild(component, Build(child, component, scope), scope);
+                AddChild(component, Build(child, component, scope));
         }
 
         static readonly XNamespace xamlNamespace = "http://schemas.microsoft.com/winfx/2006/xaml";
@@ -91,11 +91,11 @@ namespace System.Windows
                     ((FrameworkElement)built).Name = name.Value;
             }
             foreach (XElement child in element.Elements())
-                AddChild(built, Build(child, component, scope), scope);
+                AddChild(built, Build(child, component, scope));
             return built;
         }
 
-        static void AddChild(object parent, object child, FrameworkElement scope)
+        static void AddChild(object parent, object child)
         {
             if (child == null)
                 return;

@@ -8,8 +8,7 @@ namespace Microsoft.Xna.Framework.Graphics
     public enum SpriteBlendMode
     {
         None,
-        AlphaBlend,
-        Additive
+        AlphaBlend
     }
 
     public enum SaveStateMode
@@ -25,15 +24,7 @@ namespace Microsoft.Xna.Framework.Graphics
         /// </summary>
         static BlendState ToBlendState(SpriteBlendMode blendMode)
         {
-            switch (blendMode)
-            {
-                case SpriteBlendMode.AlphaBlend:
-                    return BlendState.NonPremultiplied;
-                case SpriteBlendMode.Additive:
-                    return BlendState.Additive;
-                default:
-                    return BlendState.Opaque;
-            }
+            return blendMode == SpriteBlendMode.AlphaBlend ? BlendState.NonPremultiplied : BlendState.Opaque;
         }
 
         public static void Begin(this SpriteBatch spriteBatch, SpriteBlendMode blendMode)
