@@ -39,9 +39,9 @@ namespace QuabeNix
         }
         public override void Draw(SpriteBatch sb)
         {
-            // Values below the colour count index the palette directly; anything else falls to the
+            // Values from 0 up to the colour count index the palette directly; anything else falls to the
             // switch, and a value matching no case, such as -1 before Reset, draws nothing.
-            if (Left < COLORS.COLORLIST.Count())
+            if (Left >= 0 && Left < COLORS.COLORLIST.Count())
                 sb.Draw(PuyoScreen.a_ficha.texture, Position + Vector2.One * 35, PuyoScreen.a_ficha.getCurrentModuleRect(PuyoScreen.puyoFrame % PuyoScreen.a_ficha.count),
                     altColors ? COLORS.DINO_COLORLIST[Left] : COLORS.COLORLIST[Left]);
             else
@@ -62,7 +62,7 @@ namespace QuabeNix
                         break;
                 }
             }
-            if (Right < COLORS.COLORLIST.Count())
+            if (Right >= 0 && Right < COLORS.COLORLIST.Count())
                 sb.Draw(PuyoScreen.a_ficha.texture, Position + rightOffset + Vector2.One * 35, PuyoScreen.a_ficha.getCurrentModuleRect(PuyoScreen.puyoFrame % PuyoScreen.a_ficha.count),
                     altColors ? COLORS.DINO_COLORLIST[Right] : COLORS.COLORLIST[Right]);
             else
@@ -90,7 +90,7 @@ namespace QuabeNix
         /// </summary>
         public void Draw(SpriteBatch sb,Vector2 puyoOffset)
         {
-            if (Left < COLORS.COLORLIST.Count())
+            if (Left >= 0 && Left < COLORS.COLORLIST.Count())
                 sb.Draw(PuyoScreen.a_ficha.texture, Position + puyoOffset, PuyoScreen.a_ficha.getCurrentModuleRect(PuyoScreen.puyoFrame % PuyoScreen.a_ficha.count),
                     altColors ? COLORS.DINO_COLORLIST[Left] : COLORS.COLORLIST[Left]);
             else
@@ -111,7 +111,7 @@ namespace QuabeNix
                         break;
                 }
             }
-            if (Right < COLORS.COLORLIST.Count())
+            if (Right >= 0 && Right < COLORS.COLORLIST.Count())
                 sb.Draw(PuyoScreen.a_ficha.texture, Position + rightOffset + puyoOffset, PuyoScreen.a_ficha.getCurrentModuleRect(PuyoScreen.puyoFrame % PuyoScreen.a_ficha.count),
                     altColors ? COLORS.DINO_COLORLIST[Right] : COLORS.COLORLIST[Right]);
             else

@@ -351,12 +351,13 @@ namespace QuabeNix
                                 {
                                     Score.time = 20000L * Score.level;
                                 }
-                                // From level 33 on no new screen is made, so screenToAdd keeps its
-                                // previous value, which may be null.
+                                // From level 33 on no new screen is made, so the egg does not
+                                // crack.
                                 if (Score.level < 33)
                                 {
                                     screenToAdd = new PuyoScreen(false);
                                 }
+                                else break;
                             }
                             directionToOpen = (int)changeOption.down;
                             initRectangle(directionToOpen);

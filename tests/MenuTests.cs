@@ -24,6 +24,14 @@ namespace Tests
             Harness.Frames(1);
             Assert.IsType<newLevelScreen>(Harness.Top());
             Assert.IsType<PuyoScreen>(Game1.screenManager.GetScreens()[1]);
+
+            // Past the levels that the egg opens, it stays shut.
+            Harness.Start();
+            Score.tutorialViewed = true;
+            Score.level = 33;
+            Harness.Top().HandleInput(Harness.Press(Keys.Space));
+            Harness.Frames(100);
+            Assert.IsType<mainMenu>(Assert.Single(Game1.screenManager.GetScreens()));
         }
     }
 }
