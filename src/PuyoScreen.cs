@@ -290,6 +290,7 @@ namespace QuabeNix
             currentLevelType = currentLevel;
             Score.startLevel();
             VS = true;
+            PLAY_AS_DINOS = false;
             humansToUse = hToUse;
             dinosToUse = dToUse;
             secondPlayer = player2;
@@ -2411,9 +2412,9 @@ namespace QuabeNix
             if (!VS && !PLAY_AS_DINOS && Score.playerLife < 40)
                 spriteBatch.Draw(blood, new Vector2(0, 0), new Color((byte)255, (byte)0, (byte)0, (byte)(200 - Score.playerLife * 2)));
             if (!VS && PLAY_AS_DINOS && Score.dinoLife < 40)
-                spriteBatch.Draw(blood, new Vector2(0, 0), new Color((byte)255, (byte)0, (byte)0, (byte)(200 - Score.playerLife * 2)));
+                spriteBatch.Draw(blood, new Vector2(0, 0), new Color((byte)255, (byte)0, (byte)0, (byte)(200 - Score.dinoLife * 2)));
             if (VS && Score.dinoLife < 40)
-                spriteBatch.Draw(blood, new Vector2(320, 0), new Rectangle(blood.Width / 2, 0, blood.Width / 2, blood.Height), new Color((byte)255, (byte)0, (byte)0, (byte)(200 - Score.playerLife * 2)),
+                spriteBatch.Draw(blood, new Vector2(320, 0), new Rectangle(blood.Width / 2, 0, blood.Width / 2, blood.Height), new Color((byte)255, (byte)0, (byte)0, (byte)(200 - Score.dinoLife * 2)),
                     0,
                     new Vector2(0, 0),
                     new Vector2(0.5f, 1.0f),

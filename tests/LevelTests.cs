@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using QuabeNix;
 using Xunit;
@@ -209,6 +210,18 @@ namespace Tests
             pair.Position = new Vector2(25, 100);
             level.HandleInput(Harness.Press(Keys.W));
             Assert.Equal(new Vector2(0, 25), pair.rightOffset);
+
+            // A pair that has not been given its colours yet draws nothing.
+            SpriteBatch batch = Game1.screenManager.SpriteBatch;
+            batch.Begin();
+            try
+            {
+                new PuyoPair(false).Draw(batch);
+            }
+            finally
+            {
+                batch.End();
+            }
         }
 
         [Fact]
@@ -227,6 +240,13 @@ namespace Tests
             Assert.Equal(0, level.checkWinLooseCondition());
             Score.dinoLife = 0;
             Assert.Equal(1, level.checkWinLooseCondition());
+
+            // A versus match after a dino campaign is lost by the first player whose life is spent.
+            new PuyoScreen(true);
+            PuyoScreen versus = new PuyoScreen(PlayerIndex.Two, new List<int> { 0 }, new List<int> { 0 }, 4);
+            PuyoScreen.VS = false;
+            Score.playerLife = -1;
+            Assert.Equal(-1, versus.checkWinLooseCondition());
         }
 
         [Fact]
