@@ -44,8 +44,9 @@ namespace QuabeNix {
 					attackTimer += timer;
 					
 					// Damage and knockback land on frame 21 only, so the attack animation needs at
-					// least 22 frames or no hit is dealt.
-					if (anim == a_attack && Frame == 21) {//SLAM
+					// least 22 frames or no hit is dealt. attackTimer, cleared by the hit, keeps a
+					// frame that lasts several updates from hitting on each of them.
+					if (anim == a_attack && Frame == 21 && attackTimer > anim.speed) {//SLAM
 						attackTimer = 0;
 						opponent.lives -= damage;
 

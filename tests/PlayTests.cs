@@ -113,6 +113,16 @@ namespace Tests
             ActorManager.addUnit(0, dino.Position - new Vector2(20, 0), PuyoScreen.a_hwalk[0], PuyoScreen.a_hattack[0], 0);
             Harness.FramesUntil(() => dino.lives < dino.totalLives);
 
+            // A Patasautolophus hits once as its attack passes frame 21, however many updates
+            // that frame lasts.
+            Human man = new Human(new Vector2(280, 240), Vector2.UnitX, 0, PuyoScreen.a_hwalk[0], PuyoScreen.a_hattack[0], 0);
+            Dino slam = new Patasautolophus(new Vector2(300, 240), -Vector2.UnitX, 1, PuyoScreen.a_dwalk[1], PuyoScreen.a_dattack[1]);
+            slam.opponent = man;
+            slam.startAttack();
+            while (slam.Frame < 22)
+                slam.update(16);
+            Assert.Equal(man.totalLives - slam.damage, man.lives);
+
             Score.dinoLife = 0;
             Harness.Frames(1);
             Assert.IsType<debriefingScreen>(Harness.Top());
