@@ -210,9 +210,8 @@ namespace QuabeNix
             {
                 screenState = ScreenState.TransitionOff;
 
-                // This check follows the assignment of TransitionOff just above, so it cannot pass
-                // here and the screen is not removed on this path.
-                if (ScreenState == ScreenState.ReadyToLeave)
+                // The screen is removed once its off-transition has run its course.
+                if (!UpdateTransition(gameTime, transitionOffTime, 1))
                 {
                     ScreenManager.RemoveScreen(this);
                 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows;
 using QuabeNix;
 using Xunit;
@@ -16,6 +17,21 @@ namespace Tests
             Assert.Same(game, page.LayoutRoot.Children[0]);
             Assert.Equal(5, page.LayoutRoot.Children.Count);
             Assert.IsType<mainMenu>(Harness.Top());
+
+            // A screen that takes time to leave is gone once it has left.
+            GameScreen fading = new FadingScreen();
+            Game1.screenManager.AddScreen(fading, null);
+            Harness.Frames(1);
+            fading.ExitScreen();
+            Harness.FramesUntil(() => !Game1.screenManager.GetScreens().Contains(fading));
+        }
+
+        class FadingScreen : GameScreen
+        {
+            public FadingScreen()
+            {
+                TransitionOffTime = TimeSpan.FromMilliseconds(100);
+            }
         }
 
         class FailingScreen : GameScreen
