@@ -67,10 +67,10 @@ namespace QuabeNix {
 			
 			switch (ScreenState) {
 				case ScreenState.TransitionOn:
-					// 20 px per update: 18 updates take Yoffset from -360 to 0 and the next one,
-					// at 20, makes it Active, so it rests 20 px low.
+					// 20 px per update: 18 updates take Yoffset from -360 to 0, which makes it
+					// Active.
 					Yoffset += 20;
-					if (Yoffset > 0)
+					if (Yoffset >= 0)
 						ScreenState = ScreenState.Active;
 					break;
 				case ScreenState.TransitionOff:

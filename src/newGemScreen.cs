@@ -46,11 +46,11 @@ namespace QuabeNix
 
             sb.Draw(background, new Vector2(320 - background.Width / 2, 180 - background.Height / 2+Yoffset), Color.White);
             sb.DrawString(ScreenManager.Font, "YOU HAVE UNLOCKED A NEW STONE!", new Vector2(320, 120+Yoffset), new Color(0, 65, 71), 0, ScreenManager.Font.MeasureString("YOU HAVE UNLOCKED A NEW STONE!") / 2, 0.5f, SpriteEffects.None, 0);
-            // Description sits at 540 plus Yoffset, so it is placed relative to the sliding panel
+            // Description sits at 270 plus Yoffset, so it is placed relative to the sliding panel
             // rather than fixed on screen.
-            sb.DrawString(ScreenManager.Font, TEXT.SPECIAL_GEMS[gem], new Vector2(320, 540+Yoffset), new Color(0, 65, 71), 0, ScreenManager.Font.MeasureString(TEXT.SPECIAL_GEMS[gem]) / 2, 0.5f, SpriteEffects.None, 0);
-            // Stone drawn at twice scale; the centring uses the unscaled frame size.
-            sb.Draw(a_ficha.texture, new Vector2(320 - a_ficha.getModuleWidth() / 2, 180 - a_ficha.getModuleHeight() / 2 - 50 + Yoffset), a_ficha.getCurrentModuleRect(frame%a_ficha.count), Color.White, 0, Vector2.Zero, 2, SpriteEffects.None, 0f);
+            sb.DrawString(ScreenManager.Font, TEXT.SPECIAL_GEMS[gem], new Vector2(320, 270+Yoffset), new Color(0, 65, 71), 0, ScreenManager.Font.MeasureString(TEXT.SPECIAL_GEMS[gem]) / 2, 0.5f, SpriteEffects.None, 0);
+            // Stone drawn at twice scale, so half its drawn size is the whole frame size.
+            sb.Draw(a_ficha.texture, new Vector2(320 - a_ficha.getModuleWidth(), 180 - a_ficha.getModuleHeight() - 50 + Yoffset), a_ficha.getCurrentModuleRect(frame%a_ficha.count), Color.White, 0, Vector2.Zero, 2, SpriteEffects.None, 0f);
                         
             sb.End();
             base.Draw(gameTime);
@@ -83,9 +83,9 @@ namespace QuabeNix
             switch (ScreenState)
             {
                 case ScreenState.TransitionOn:
-                    // Moves 20 pixels per update, so the panel becomes active after 19 updates.
+                    // Moves 20 pixels per update, so the panel becomes active after 18 updates.
                     Yoffset += 20;
-                    if (Yoffset > 0)
+                    if (Yoffset >= 0)
                         ScreenState = ScreenState.Active;
                     break;
                 case ScreenState.TransitionOff:

@@ -74,10 +74,10 @@ namespace QuabeNix
             switch (ScreenState)
             {
                 case ScreenState.TransitionOn:
-                    // Moves 20 pixels per update, so from -360 it becomes active after 19 updates,
-                    // at 20.
+                    // Moves 20 pixels per update, so from -360 it becomes active after 18 updates,
+                    // at 0.
                     Yoffset += 20;
-                    if (Yoffset > 0)
+                    if (Yoffset >= 0)
                         ScreenState = ScreenState.Active;
                     break;
                 case ScreenState.TransitionOff:

@@ -1,4 +1,6 @@
 using System.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using QuabeNix;
 using Xunit;
@@ -101,6 +103,18 @@ namespace Tests
             Press(Keys.Space);
             Press(Keys.Space);
             Assert.IsType<newGemScreen>(Harness.Top());
+
+            // Once the stone's panel is in, its dark description shows below the stone.
+            GameScreen gem = Harness.Top();
+            Harness.FramesUntil(() => gem.ScreenState == ScreenState.Active);
+            GraphicsDevice device = Game1.screenManager.GraphicsDevice;
+            RenderTarget2D target = new RenderTarget2D(device, 640, 360);
+            device.SetRenderTarget(target);
+            gem.Draw(new GameTime());
+            device.SetRenderTarget(null);
+            Color[] description = new Color[320 * 30];
+            target.GetData(0, new Rectangle(160, 255, 320, 30), description, 0, description.Length);
+            Assert.Contains(description, c => c.A == 255 && c.R < 60 && c.G < 110);
 
             Harness.Start();
             Score.levelScore = 10001;
