@@ -42,7 +42,7 @@ namespace QuabeNix {
 		}
 
 		/// <summary>
-		/// Reads the latest state of the keyboard and updates the gamepad repeat state.
+		/// Reads the latest state of the keyboard and gamepads and updates the gamepad repeat state.
 		/// </summary>
 		public void Update(GameTime gametime)
 		{
@@ -56,11 +56,12 @@ namespace QuabeNix {
 				// The repeat trigger lasts a single frame, so it is cleared before this frame's
 				// timing is worked out.
 				r_keys[i].triggerNewKeyPress = false;
+				r_keysRight[i].triggerNewKeyPress = false;
 
-				// This copies the current gamepad state into the last one but never reads fresh
-				// gamepad input, so Current and Last hold the same value here. Each "held" test
-				// below therefore checks the same stick value twice.
+				// The last gamepad state is kept before the new read, as with the keyboard; each
+				// "held" test below needs the stick past 0.5 on both frames.
 				LastGamePadStates[i] = CurrentGamePadStates[i];
+				CurrentGamePadStates[i] = GamePad.GetState((PlayerIndex)i);
 				// Left stick. Direction codes are 0 up, 1 right, 2 down and 3 left. X is tested
 				// before Y, so a diagonal registers as right or left.
 				if (CurrentGamePadStates[i].ThumbSticks.Left.X > 0.5 && LastGamePadStates[i].ThumbSticks.Left.X > 0.5)
