@@ -43,14 +43,14 @@ namespace QuabeNix
         protected int attackTimer = 0;
 
         /// <summary>
-        /// Sorting key by Y so lower actors draw later. Actors within 5 pixels vertically always
-        /// return 1, so the order is not symmetric and equal rows are not stable.
+        /// Sorting key by Y so lower actors draw later. Actors within 5 pixels vertically count as
+        /// equal, so they keep their order.
         /// </summary>
         public int CompareTo(object obj)
         {
             Actor a = (Actor)obj;
             if (Math.Abs(a.position.Y - position.Y) < 5) 
-                return 1;
+                return 0;
 
             // Cast truncates: a gap of 7.9 gives 7.
             return (int)(position.Y - a.position.Y);

@@ -42,7 +42,7 @@ namespace QuabeNix {
 
 		public Rectangle getCurrentModuleRect(int frame) {
 			// Only logs; the rectangle is still computed for out-of-range frames.
-			if (frame > count || frame < 0)
+			if (frame >= count || frame < 0)
 				Console.WriteLine("Animation error, frame out of range");
 			// With countX 4 and 64 px frames, frame 6 maps to column 2, row 1, so x 128, y 64.
 			int xPos = frame % countX * getModuleWidth();

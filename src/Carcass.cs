@@ -40,6 +40,8 @@ namespace QuabeNix
             Position = pos;
             carcassTimer = 4000;
             offset = 0;
+            animTimer = 0;
+            velocity = Vector2.Zero;
         }
 
 

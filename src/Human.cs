@@ -48,9 +48,8 @@ namespace QuabeNix
             if (STATS.HUMAN_SPEED.Count() > name)
                 speed = STATS.HUMAN_SPEED[name];
             type = name;
-            // size is not reset before this addition, so a reused unit adds the bonus to its old
-            // size, bounded only by the 1.5 cap.
-            size += strength / 6;
+            // size starts again from 1, so a reused unit does not keep its old size.
+            size = 1 + strength / 6;
             if (size > 1.5) size = 1.5f;
             Anim = a_walk;
             state = 0;

@@ -111,8 +111,8 @@ namespace QuabeNix
             if (STATS.HUMAN_ATTACK.Count() > name) this.damage = STATS.HUMAN_ATTACK[name] + strength * 2;
             if (STATS.HUMAN_SPEED.Count() > name) this.speed = STATS.HUMAN_SPEED[name];
             type = name;
-            // Size is never reset, so it grows with every reuse until the 1.5 cap.
-            size += strength / 6;
+            // Size starts again from 1, so it does not grow with every reuse.
+            size = 1 + strength / 6;
             if (size > 1.5f) size = 1.5f;
             Anim = a_walk;
             state = 0;

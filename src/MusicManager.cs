@@ -90,12 +90,13 @@ namespace QuabeNix
             cue.Stop(AudioStopOptions.AsAuthored);
         }
         /// <summary>
-        /// Only one music instance exists at a time: the old one is stopped before the new one
-        /// replaces it. immediate is not read.
+        /// Only one music instance exists at a time: the old one is stopped and disposed before
+        /// the new one replaces it. immediate is not read.
         /// </summary>
         public static void playMusic(int Name,bool immediate)
         {
             musicaInstance.Stop();
+            musicaInstance.Dispose();
                 musicaInstance = musica[Name].CreateInstance();
                 musicaInstance.Play();
                 volumeDown = false;
