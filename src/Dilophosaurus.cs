@@ -54,9 +54,9 @@ namespace QuabeNix
                 {
                     attackTimer += timer;
 
-                    // One spit per attack cycle, timed to animation frame 10 rather than to
-                    // attackTimer.
-                    if (Frame == 10)
+                    // One spit per attack cycle, timed to animation frame 10; attackTimer, cleared
+                    // by the spit, keeps a frame that lasts several updates from spitting on each.
+                    if (Frame == 10 && attackTimer > anim.speed)
                     {
                         attackTimer = 0;
                         ActorManager.enemiesToAdd.Add(new DinoProjectile(Position - Vector2.UnitX * 30, -Vector2.UnitX * 5, 18, PuyoScreen.a_spit, PuyoScreen.a_spit));

@@ -123,6 +123,15 @@ namespace Tests
                 slam.update(16);
             Assert.Equal(man.totalLives - slam.damage, man.lives);
 
+            // A Dilophosaurus likewise spits once as its attack passes frame 10.
+            Dino spitter = new Dilophosaurus(new Vector2(300, 240), -Vector2.UnitX, 6, PuyoScreen.a_dwalk[1], PuyoScreen.a_dattack[1]);
+            ActorManager.units.Add(man);
+            ActorManager.enemiesToAdd.Clear();
+            while (spitter.Frame < 11)
+                spitter.update(16);
+            ActorManager.units.Remove(man);
+            Assert.Single(ActorManager.enemiesToAdd);
+
             Score.dinoLife = 0;
             Harness.Frames(1);
             Assert.IsType<debriefingScreen>(Harness.Top());
