@@ -45,7 +45,7 @@ namespace QuabeNix
             sb.Begin();
 
             sb.Draw(background, new Vector2(320 - background.Width / 2, 180 - background.Height / 2+Yoffset), Color.White);
-            sb.DrawString(ScreenManager.Font, "YOU HAVE UNLOCKED A NEW STONE!", new Vector2(320, 120+Yoffset), new Color(0, 65, 71), 0, ScreenManager.Font.MeasureString("YOU HAVE UNLOCKED A NEW STONE!") / 2, 0.5f, SpriteEffects.None, 0);
+            sb.DrawString(ScreenManager.Font, "YOU HAVE UNLOCKED A NEW STONE!", new Vector2(320, 60+Yoffset), new Color(0, 65, 71), 0, ScreenManager.Font.MeasureString("YOU HAVE UNLOCKED A NEW STONE!") / 2, 0.5f, SpriteEffects.None, 0);
             // Description sits at 270 plus Yoffset, so it is placed relative to the sliding panel
             // rather than fixed on screen.
             sb.DrawString(ScreenManager.Font, TEXT.SPECIAL_GEMS[gem], new Vector2(320, 270+Yoffset), new Color(0, 65, 71), 0, ScreenManager.Font.MeasureString(TEXT.SPECIAL_GEMS[gem]) / 2, 0.5f, SpriteEffects.None, 0);

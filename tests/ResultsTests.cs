@@ -104,17 +104,21 @@ namespace Tests
             Press(Keys.Space);
             Assert.IsType<newGemScreen>(Harness.Top());
 
-            // Once the stone's panel is in, its dark description shows below the stone.
+            // Once the stone's panel is in, its dark title shows at its top and its description
+            // below the stone.
             GameScreen gem = Harness.Top();
             Harness.FramesUntil(() => gem.ScreenState == ScreenState.Active);
             GraphicsDevice device = Game1.screenManager.GraphicsDevice;
             RenderTarget2D target = new RenderTarget2D(device, 640, 360);
             device.SetRenderTarget(target);
+            device.Clear(Color.White);
             gem.Draw(new GameTime());
             device.SetRenderTarget(null);
-            Color[] description = new Color[320 * 30];
-            target.GetData(0, new Rectangle(160, 255, 320, 30), description, 0, description.Length);
-            Assert.Contains(description, c => c.A == 255 && c.R < 60 && c.G < 110);
+            Color[] shown = new Color[640 * 360];
+            target.GetData(shown);
+            System.Predicate<Color> dark = c => c.R < 60 && c.G < 110;
+            Assert.Contains(shown.Skip(640 * 50).Take(640 * 20), dark);
+            Assert.Contains(shown.Skip(640 * 255).Take(640 * 30), dark);
 
             Harness.Start();
             Score.levelScore = 10001;
