@@ -42,7 +42,8 @@ namespace QuabeNix {
 		}
 
 		/// <summary>
-		/// Reads the latest state of the keyboard and gamepads and updates the gamepad repeat state.
+		/// Reads the latest state of the keyboard and gamepads and updates the gamepad repeat
+		/// state.
 		/// </summary>
 		public void Update(GameTime gametime)
 		{

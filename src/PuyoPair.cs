@@ -39,8 +39,9 @@ namespace QuabeNix
         }
         public override void Draw(SpriteBatch sb)
         {
-            // Values from 0 up to the colour count index the palette directly; anything else falls to the
-            // switch, and a value matching no case, such as -1 before Reset, draws nothing.
+            // Values from 0 to below the colour count index the palette directly; anything else
+            // falls to the switch, and a value matching no case, such as -1 before Reset, draws
+            // nothing.
             if (Left >= 0 && Left < COLORS.COLORLIST.Count())
                 sb.Draw(PuyoScreen.a_ficha.texture, Position + Vector2.One * 35, PuyoScreen.a_ficha.getCurrentModuleRect(PuyoScreen.puyoFrame % PuyoScreen.a_ficha.count),
                     altColors ? COLORS.DINO_COLORLIST[Left] : COLORS.COLORLIST[Left]);
