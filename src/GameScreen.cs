@@ -199,8 +199,8 @@ namespace QuabeNix
         #region public virtual void Update(GameTime gameTime,bool otherScreenHasFocus, bool coveredByOtherScreen)
 
         /// <summary>
-        /// Only the exiting and covered cases are handled; an uncovered, non-exiting screen keeps
-        /// its current state and position.
+        /// An exiting screen transitions off and is removed, a covered one transitions off, and an
+        /// uncovered one that is not a popup transitions on.
         /// </summary>
         public virtual void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
         {
@@ -227,6 +227,19 @@ namespace QuabeNix
                 else
                 {
                     screenState = ScreenState.Hidden;
+                }
+            }
+            else if (!IsPopup)
+            {
+                // An uncovered screen moves toward 0 and becomes Active once there. Popups run
+                // their own slide on and off from their state.
+                if (UpdateTransition(gameTime, transitionOnTime, -1))
+                {
+                    screenState = ScreenState.TransitionOn;
+                }
+                else
+                {
+                    screenState = ScreenState.Active;
                 }
             }
         }

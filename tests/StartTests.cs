@@ -17,6 +17,8 @@ namespace Tests
             Assert.Same(game, page.LayoutRoot.Children[0]);
             Assert.Equal(5, page.LayoutRoot.Children.Count);
             Assert.IsType<mainMenu>(Harness.Top());
+            Assert.Equal(ScreenState.Active, Harness.Top().ScreenState);
+            Assert.Equal(255, Harness.Top().TransitionAlpha);
 
             // A screen that takes time to leave is gone once it has left.
             GameScreen fading = new FadingScreen();
