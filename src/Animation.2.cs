@@ -46,7 +46,7 @@ namespace QuabeNix {
 				Console.WriteLine("Animation error, frame out of range");
 			// With countX 4 and 64 px frames, frame 6 maps to column 2, row 1, so x 128, y 64.
 			int xPos = frame % countX * getModuleWidth();
-			int yPos = (int)(Math.Floor((double)(frame / countX)) * getModuleHeight());
+			int yPos = frame / countX * getModuleHeight();
 
 			return new Rectangle(xPos, yPos, getModuleWidth(), getModuleHeight());
 		}
@@ -57,7 +57,7 @@ namespace QuabeNix {
 			Color[] pixels = new Color[width * height];
 
 			int xPos = frame % countX * width;
-			int yPos = (int)(Math.Floor((double)(frame / countX)) * height);
+			int yPos = frame / countX * height;
 			// A failed read is swallowed and the pixels come back all default colour.
 			try {
 				texture.GetData<Color>(

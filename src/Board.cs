@@ -32,7 +32,7 @@ namespace QuabeNix
             if (timer > 0)
             {
                 // Jitter is centred: with str 10 each axis ranges from -5 to 4.
-                return new Vector2(Game1.NextRandom((int)strength) - strength/2, Game1.NextRandom((int)strength) - strength / 2);
+                return new Vector2(Game1.NextRandom(strength) - strength/2, Game1.NextRandom(strength) - strength / 2);
             }
             else
                 return Vector2.Zero;
@@ -70,7 +70,7 @@ namespace QuabeNix
             if (timer > 0)
             {
                 // Same centred jitter around the board's fixed origin (14, 15).
-                return new Vector2(14+Game1.NextRandom((int)strength) - strength/2, 15+Game1.NextRandom((int)strength) - strength / 2);
+                return new Vector2(14+Game1.NextRandom(strength) - strength/2, 15+Game1.NextRandom(strength) - strength / 2);
             }
             else
                 return new Vector2(14, 15);

@@ -91,7 +91,7 @@ namespace QuabeNix
         /// </summary>
         public static Vector2 getParalax(Vector2 position)
         {
-            return new Vector2((Math.Abs(position.Y - (float)ANAGLYPH.HORIZON) * STEREO_DIVERGENCE) - FOCAL_POINT,0);
+            return new Vector2((Math.Abs(position.Y - HORIZON) * STEREO_DIVERGENCE) - FOCAL_POINT,0);
         }
         public static bool ENGAGED = false;
         

@@ -120,7 +120,7 @@ namespace QuabeNix
             float rotation = (float)System.Math.Atan2(y2 - y1, x2 - x1);
             int length = (int)Vector2.Distance(new Vector2(x1, y1), new Vector2(x2, y2));
             sb.Draw(Drawing.pixel, new Rectangle(x1, y1, length, Drawing.pixel.Height), new Rectangle(0, 0, Drawing.pixel.Width, Drawing.pixel.Height), color,
-                            rotation, new Vector2(0, (float)(Drawing.pixel.Height / 2)), SpriteEffects.None, 0.0f);
+                            rotation, new Vector2(0, Drawing.pixel.Height / 2), SpriteEffects.None, 0.0f);
         }
 
         public static void drawLightning(SpriteBatch sb, Vector2 origin, Vector2 dest, Color col)
@@ -148,13 +148,13 @@ namespace QuabeNix
             // for weights other than the texture height the centring depends on the pixel
             // texture's size.
             sb.Draw(Drawing.pixel, new Rectangle((int)origin.X, (int)origin.Y, length, weight), new Rectangle(0, 0, Drawing.pixel.Width, Drawing.pixel.Height), color,
-                            rotation, new Vector2(0, (float)(Drawing.pixel.Height / 2)), SpriteEffects.None, 0.0f);
+                            rotation, new Vector2(0, Drawing.pixel.Height / 2), SpriteEffects.None, 0.0f);
         }
 
         public static void drawLine(SpriteBatch sb, Vector2 origin, int length, float rotation, Color color)
         {
             sb.Draw(Drawing.pixel, new Rectangle((int)origin.X, (int)origin.Y, length, Drawing.pixel.Height), new Rectangle(0, 0, Drawing.pixel.Width, Drawing.pixel.Height), color,
-                            rotation, new Vector2(0, (float)(Drawing.pixel.Height / 2)), SpriteEffects.None, 0.0f);
+                            rotation, new Vector2(0, Drawing.pixel.Height / 2), SpriteEffects.None, 0.0f);
         }
     }
 }

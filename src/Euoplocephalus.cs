@@ -41,7 +41,7 @@ namespace QuabeNix
         {
             // Drawn with the origin at the bottom centre and shifted down a third of the frame
             // height, before the base draw.
-            sb.Draw(Anim.texture, this.Position + Vector2.UnitY * (float)anim.getModuleHeight() / 3, Anim.getCurrentModuleRect(Frame), color, 0, new Vector2(Anim.getModuleWidth() / 2, Anim.getModuleHeight()), 1.0f, SpriteEffects.None, 0);
+            sb.Draw(Anim.texture, this.Position + Vector2.UnitY * anim.getModuleHeight() / 3, Anim.getCurrentModuleRect(Frame), color, 0, new Vector2(Anim.getModuleWidth() / 2, Anim.getModuleHeight()), 1.0f, SpriteEffects.None, 0);
             base.Draw(sb);
         }
 

@@ -70,7 +70,7 @@ namespace QuabeNix {
 				// update it dies.
 				if (lives <= 0) {//this isn't supposed to be in update, but it works.
 					IsIdle = true;
-					Score.dinosKilled[(int)type]++;
+					Score.dinosKilled[type]++;
 					ActorManager.addCarcass(Position, PuyoScreen.aBones);
 				}
 

@@ -2051,7 +2051,7 @@ namespace QuabeNix
         /// </summary>
         public static void drawLifeBar(SpriteBatch sb, int life, int total, Vector2 position)
         {
-            float per = (float)life / (float)total;
+            float per = life / (float)total;
             Drawing.drawRect(sb,
                 (int)position.X - 15,
                 (int)position.Y,
@@ -2060,7 +2060,7 @@ namespace QuabeNix
                 (int)position.X - 14,
                 (int)position.Y + 1,
                 (int)(28 * per), 3,
-                new Color((byte)(255 * (1 - per)), (byte)(255 * per), (byte)0), true);
+                new Color((byte)(255 * (1 - per)), (byte)(255 * per), 0), true);
         }
 
         public override void Draw(GameTime gameTime)

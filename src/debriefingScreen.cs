@@ -111,28 +111,28 @@ namespace QuabeNix
             batch.Draw(this.front, Vector2.Zero, Color.White);
             // The title is centred on the 640-pixel back buffer. Multiplying by 0 cancels the row
             // offset, so this is row zero.
-            batch.DrawString(ScreenManager.Font, win ? "SUCCESS!" : "FAILURE!", new Vector2((640 - ScreenManager.Font.MeasureString(win ? "SUCCESS!" : "FAILURE!").X)/2, 70 + ScreenManager.Font.MeasureString("HOLA").Y * 0), new Color((byte)120, (byte)0, (byte)0), 0, Vector2.Zero, 1, SpriteEffects.None, 0);
+            batch.DrawString(ScreenManager.Font, win ? "SUCCESS!" : "FAILURE!", new Vector2((640 - ScreenManager.Font.MeasureString(win ? "SUCCESS!" : "FAILURE!").X)/2, 70 + ScreenManager.Font.MeasureString("HOLA").Y * 0), new Color(120, 0, 0), 0, Vector2.Zero, 1, SpriteEffects.None, 0);
             // Labels are right-aligned to x=380 at 0.8 scale and values start at x=385. Row n sits
             // at 100 plus n line heights of the font.
-            batch.DrawString(ScreenManager.Font, TEXT.DEBRIEFING[0], new Vector2(380 - (0.8f * ScreenManager.Font.MeasureString(TEXT.DEBRIEFING[0]).X), 100 + 0.8f * ScreenManager.Font.MeasureString("HOLA").Y * 0), new Color((byte)120, (byte)0, (byte)0), 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
-            batch.DrawString(ScreenManager.Font, "" + counter[0], new Vector2(385, 100 + 0.8f * ScreenManager.Font.MeasureString("HOLA").Y * 0), new Color((byte)120, (byte)0, (byte)0), 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            batch.DrawString(ScreenManager.Font, TEXT.DEBRIEFING[0], new Vector2(380 - (0.8f * ScreenManager.Font.MeasureString(TEXT.DEBRIEFING[0]).X), 100 + 0.8f * ScreenManager.Font.MeasureString("HOLA").Y * 0), new Color(120, 0, 0), 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            batch.DrawString(ScreenManager.Font, "" + counter[0], new Vector2(385, 100 + 0.8f * ScreenManager.Font.MeasureString("HOLA").Y * 0), new Color(120, 0, 0), 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
 
 
-            batch.DrawString(ScreenManager.Font, TEXT.DEBRIEFING[1], new Vector2(380 - (0.8f * ScreenManager.Font.MeasureString(TEXT.DEBRIEFING[1]).X), 100 + 0.8f * ScreenManager.Font.MeasureString("HOLA").Y * 1), new Color((byte)120, (byte)0, (byte)0), 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
-            batch.DrawString(ScreenManager.Font, "" + counter[1], new Vector2(385, 100 + 0.8f * ScreenManager.Font.MeasureString("HOLA").Y * 1), new Color((byte)120, (byte)0, (byte)0), 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            batch.DrawString(ScreenManager.Font, TEXT.DEBRIEFING[1], new Vector2(380 - (0.8f * ScreenManager.Font.MeasureString(TEXT.DEBRIEFING[1]).X), 100 + 0.8f * ScreenManager.Font.MeasureString("HOLA").Y * 1), new Color(120, 0, 0), 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            batch.DrawString(ScreenManager.Font, "" + counter[1], new Vector2(385, 100 + 0.8f * ScreenManager.Font.MeasureString("HOLA").Y * 1), new Color(120, 0, 0), 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
 
 
-            batch.DrawString(ScreenManager.Font, TEXT.DEBRIEFING[2], new Vector2(380 - (0.8f * ScreenManager.Font.MeasureString(TEXT.DEBRIEFING[2]).X), 100 + 0.8f * ScreenManager.Font.MeasureString("HOLA").Y * 2), new Color((byte)120, (byte)0, (byte)0), 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
-            batch.DrawString(ScreenManager.Font, "" + counter[2], new Vector2(385, 100 + 0.8f * ScreenManager.Font.MeasureString("HOLA").Y * 2), new Color((byte)120, (byte)0, (byte)0), 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            batch.DrawString(ScreenManager.Font, TEXT.DEBRIEFING[2], new Vector2(380 - (0.8f * ScreenManager.Font.MeasureString(TEXT.DEBRIEFING[2]).X), 100 + 0.8f * ScreenManager.Font.MeasureString("HOLA").Y * 2), new Color(120, 0, 0), 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            batch.DrawString(ScreenManager.Font, "" + counter[2], new Vector2(385, 100 + 0.8f * ScreenManager.Font.MeasureString("HOLA").Y * 2), new Color(120, 0, 0), 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
 
 
-            batch.DrawString(ScreenManager.Font, TEXT.DEBRIEFING[3], new Vector2(380 - (0.8f * ScreenManager.Font.MeasureString(TEXT.DEBRIEFING[3]).X), 100 + 0.8f * ScreenManager.Font.MeasureString("HOLA").Y * 3), new Color((byte)120, (byte)0, (byte)0), 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
-            batch.DrawString(ScreenManager.Font, "" + counter[3], new Vector2(385, 100 + 0.8f * ScreenManager.Font.MeasureString("HOLA").Y * 3), new Color((byte)120, (byte)0, (byte)0), 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            batch.DrawString(ScreenManager.Font, TEXT.DEBRIEFING[3], new Vector2(380 - (0.8f * ScreenManager.Font.MeasureString(TEXT.DEBRIEFING[3]).X), 100 + 0.8f * ScreenManager.Font.MeasureString("HOLA").Y * 3), new Color(120, 0, 0), 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            batch.DrawString(ScreenManager.Font, "" + counter[3], new Vector2(385, 100 + 0.8f * ScreenManager.Font.MeasureString("HOLA").Y * 3), new Color(120, 0, 0), 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
 
 
-            batch.DrawString(ScreenManager.Font, TEXT.DEBRIEFING[4], new Vector2(380 - (0.8f * ScreenManager.Font.MeasureString(TEXT.DEBRIEFING[4]).X), 100 + 0.8f * ScreenManager.Font.MeasureString("HOLA").Y * 4), new Color((byte)120, (byte)0, (byte)0), 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            batch.DrawString(ScreenManager.Font, TEXT.DEBRIEFING[4], new Vector2(380 - (0.8f * ScreenManager.Font.MeasureString(TEXT.DEBRIEFING[4]).X), 100 + 0.8f * ScreenManager.Font.MeasureString("HOLA").Y * 4), new Color(120, 0, 0), 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
             // Shown as minutes and seconds with a padded second field, e.g. 125 gives "2:05".
-            batch.DrawString(ScreenManager.Font, "" + counter[4] / 60+":"+(counter[4] % 60 < 10 ? "0" : "") + counter[4]%60, new Vector2(385, 100 + 0.8f * ScreenManager.Font.MeasureString("HOLA").Y * 4), new Color((byte)120, (byte)0, (byte)0), 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            batch.DrawString(ScreenManager.Font, "" + counter[4] / 60+":"+(counter[4] % 60 < 10 ? "0" : "") + counter[4]%60, new Vector2(385, 100 + 0.8f * ScreenManager.Font.MeasureString("HOLA").Y * 4), new Color(120, 0, 0), 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
 
             Drawing.drawSoftKey(batch, "OK", true);
             batch.End();
