@@ -17,10 +17,10 @@ namespace QuabeNix
         public static string nextCue;
         enum Songs
         {
-            monster,
+            lose,
             menu,
-            win,
-            lose
+            monster,
+            win
         };
          enum Sounds
         {
@@ -64,13 +64,10 @@ namespace QuabeNix
  
         public void LoadContent()
         {
-            // Slot names and file names do not match: the monster slot loads "lose", win loads
-            // "monster" and lose loads "win", so playMusic indices follow the files, not the enum
-            // names.
-            musica[(int)Songs.monster] = content.Load<SoundEffect>("audio/lose");
+            musica[(int)Songs.lose] = content.Load<SoundEffect>("audio/lose");
             musica[(int)Songs.menu] = content.Load<SoundEffect>("audio/menu");
-            musica[(int)Songs.win] = content.Load<SoundEffect>("audio/monster");
-            musica[(int)Songs.lose] = content.Load<SoundEffect>("audio/win");
+            musica[(int)Songs.monster] = content.Load<SoundEffect>("audio/monster");
+            musica[(int)Songs.win] = content.Load<SoundEffect>("audio/win");
             fx[(int)Sounds.cascade] = content.Load<SoundEffect>("audio/SFX_casc");
             fx[(int)Sounds.land] = content.Load<SoundEffect>("audio/SFX_land");
             fx[(int)Sounds.move] = content.Load<SoundEffect>("audio/SFX_move_left");
