@@ -265,9 +265,9 @@ namespace QuabeNix
         {
             // Preallocates 200 particles and 5 messages. Messages never grow beyond this, so
             // showMessage returns false when all 5 are busy.
-            for (int i = 0; i < 200; i++)
+            for (int i = 0; i < SETTINGS.MAX_PARTICLES; i++)
                 particles.Add(new Particle());
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < SETTINGS.MAX_MESSAGES; i++)
                 messages.Add(new TempMessage());
         }
 
@@ -409,8 +409,7 @@ namespace QuabeNix
                     e.velocity = direction;
                     e.Position = pos;
                     e.IsIdle = false;
-                    int i = 0;
-                    e.color = new Color(color.R + i, color.G + i, color.B + i, color.A + i);
+                    e.color = color;
                     return true;
                 }
             }
@@ -427,8 +426,7 @@ namespace QuabeNix
                     e.Position = pos;
                     e.IsIdle = false;
                     e.size = size;
-                    int i = 0;
-                    e.color = new Color(color.R + i, color.G + i, color.B + i, color.A + i);
+                    e.color = color;
                     return true;
                 }
             }

@@ -70,10 +70,10 @@ namespace QuabeNix
             if (timer > 0)
             {
                 // Same centred jitter around the board's fixed origin (14, 15).
-                return new Vector2(14+Game1.NextRandom(strength) - strength/2, 15+Game1.NextRandom(strength) - strength / 2);
+                return new Vector2(BOARD.POSX+Game1.NextRandom(strength) - strength/2, BOARD.POSY+Game1.NextRandom(strength) - strength / 2);
             }
             else
-                return new Vector2(14, 15);
+                return new Vector2(BOARD.POSX, BOARD.POSY);
         }
 
         public static void update(int time)

@@ -14,7 +14,7 @@ namespace QuabeNix
     /// </summary>
     class Carcass : Actor
     {
-        int carcassTimer = 4000;
+        int carcassTimer = CARCASS.DURATION_BEFORE_FLASH;
         public int offset=0;
         
         public Carcass(Vector2 pos, Animation anim)
@@ -25,7 +25,7 @@ namespace QuabeNix
             lives = -1;
             color = Color.White;
             Position = pos;
-            carcassTimer = 4000;
+            carcassTimer = CARCASS.DURATION_BEFORE_FLASH;
         }
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace QuabeNix
             IsIdle = false;
             Anim = anim;
             Position = pos;
-            carcassTimer = 4000;
+            carcassTimer = CARCASS.DURATION_BEFORE_FLASH;
             offset = 0;
             animTimer = 0;
             velocity = Vector2.Zero;
@@ -71,7 +71,7 @@ namespace QuabeNix
                 if (carcassTimer > 0)
                 {
                     animTimer += timer;
-                    if (Frame < anim.count - 1 && animTimer > 50)
+                    if (Frame < anim.count - 1 && animTimer > CARCASS.ANIM_SPEED)
                     {
                         animTimer = 0;
                         Frame += 1;
@@ -92,7 +92,7 @@ namespace QuabeNix
 
                 }
                 else
-                    if (carcassTimer > -1000)
+                    if (carcassTimer > -CARCASS.FLASH_DURATION)
                     {
                         // Flicker: random alpha each update during the last 1000 ms.
                         color.A = (byte)Game1.NextRandom(255);

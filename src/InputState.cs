@@ -68,25 +68,25 @@ namespace QuabeNix {
 				if (CurrentGamePadStates[i].ThumbSticks.Left.X > 0.5 && LastGamePadStates[i].ThumbSticks.Left.X > 0.5)
 				{
 					r_keys[i].maintainingDirectional = true;
-					r_keys[i].maintainingDirection = 1;
+					r_keys[i].maintainingDirection = DIRECTION.RIGHT;
 					r_keys[i].maintainingTimer += gametime.ElapsedGameTime.Milliseconds;
 				}
 				else if (CurrentGamePadStates[i].ThumbSticks.Left.X < -0.5 && LastGamePadStates[i].ThumbSticks.Left.X < -0.5)
 				{
 					r_keys[i].maintainingDirectional = true;
-					r_keys[i].maintainingDirection = 3;
+					r_keys[i].maintainingDirection = DIRECTION.LEFT;
 					r_keys[i].maintainingTimer += gametime.ElapsedGameTime.Milliseconds;
 				}
 				else if (CurrentGamePadStates[i].ThumbSticks.Left.Y > 0.5 && LastGamePadStates[i].ThumbSticks.Left.Y > 0.5)
 				{
 					r_keys[i].maintainingDirectional = true;
-					r_keys[i].maintainingDirection = 0;
+					r_keys[i].maintainingDirection = DIRECTION.UP;
 					r_keys[i].maintainingTimer += gametime.ElapsedGameTime.Milliseconds;
 				}
 				else if (CurrentGamePadStates[i].ThumbSticks.Left.Y < -0.5 && LastGamePadStates[i].ThumbSticks.Left.Y < -0.5)
 				{
 					r_keys[i].maintainingDirectional = true;
-					r_keys[i].maintainingDirection = 2;
+					r_keys[i].maintainingDirection = DIRECTION.DOWN;
 					r_keys[i].maintainingTimer += gametime.ElapsedGameTime.Milliseconds;
 				}
 				else
@@ -94,7 +94,7 @@ namespace QuabeNix {
 					r_keys[i].maintainingDirectional = false;
 					r_keys[i].maintainingTimer = 0;
 					// Releasing the stick restores the 500 ms delay before the first repeat.
-					r_keys[i].timeTillRepeat = 500;
+					r_keys[i].timeTillRepeat = KEYS.TIME_TILL_REPEAT;
 				}
 				if (r_keys[i].maintainingDirectional)
 				{
@@ -104,7 +104,7 @@ namespace QuabeNix {
 					if (r_keys[i].timeTillRepeat <= 0)
 					{
 						r_keys[i].triggerNewKeyPress = true;
-						r_keys[i].timeTillRepeat = 100;
+						r_keys[i].timeTillRepeat = KEYS.REPEAT_DELAY;
 					}
 				}
 
@@ -112,32 +112,32 @@ namespace QuabeNix {
 				if (CurrentGamePadStates[i].ThumbSticks.Right.X > 0.5 && LastGamePadStates[i].ThumbSticks.Right.X > 0.5)
 				{
 					r_keysRight[i].maintainingDirectional = true;
-					r_keysRight[i].maintainingDirection = 1;
+					r_keysRight[i].maintainingDirection = DIRECTION.RIGHT;
 					r_keysRight[i].maintainingTimer += gametime.ElapsedGameTime.Milliseconds;
 				}
 				else if (CurrentGamePadStates[i].ThumbSticks.Right.X < -0.5 && LastGamePadStates[i].ThumbSticks.Right.X < -0.5)
 				{
 					r_keysRight[i].maintainingDirectional = true;
-					r_keysRight[i].maintainingDirection = 3;
+					r_keysRight[i].maintainingDirection = DIRECTION.LEFT;
 					r_keysRight[i].maintainingTimer += gametime.ElapsedGameTime.Milliseconds;
 				}
 				else if (CurrentGamePadStates[i].ThumbSticks.Right.Y > 0.5 && LastGamePadStates[i].ThumbSticks.Right.Y > 0.5)
 				{
 					r_keysRight[i].maintainingDirectional = true;
-					r_keysRight[i].maintainingDirection = 0;
+					r_keysRight[i].maintainingDirection = DIRECTION.UP;
 					r_keysRight[i].maintainingTimer += gametime.ElapsedGameTime.Milliseconds;
 				}
 				else if (CurrentGamePadStates[i].ThumbSticks.Right.Y < -0.5 && LastGamePadStates[i].ThumbSticks.Right.Y < -0.5)
 				{
 					r_keysRight[i].maintainingDirectional = true;
-					r_keysRight[i].maintainingDirection = 2;
+					r_keysRight[i].maintainingDirection = DIRECTION.DOWN;
 					r_keysRight[i].maintainingTimer += gametime.ElapsedGameTime.Milliseconds;
 				}
 				else
 				{
 					r_keysRight[i].maintainingDirectional = false;
 					r_keysRight[i].maintainingTimer = 0;
-					r_keysRight[i].timeTillRepeat = 500;
+					r_keysRight[i].timeTillRepeat = KEYS.TIME_TILL_REPEAT;
 				}
 				if (r_keysRight[i].maintainingDirectional)
 				{
@@ -145,7 +145,7 @@ namespace QuabeNix {
 					if (r_keysRight[i].timeTillRepeat <= 0)
 					{
 						r_keysRight[i].triggerNewKeyPress = true;
-						r_keysRight[i].timeTillRepeat = 100;
+						r_keysRight[i].timeTillRepeat = KEYS.REPEAT_DELAY;
 					}
 				}
 				// This flag is only ever set, never cleared, so it records whether the pad has
@@ -195,22 +195,22 @@ namespace QuabeNix {
 				int i = (int)playerIndex;
 				switch (dir)
 				{
-					case 0: //Arriba
+					case DIRECTION.UP: //Arriba
 						if (CurrentGamePadStates[i].ThumbSticks.Left.Y > 0.5 && LastGamePadStates[i].ThumbSticks.Left.Y <= 0.5) { val = true; }
 						break;
-					case 2: //Abajo
+					case DIRECTION.DOWN: //Abajo
 						if (CurrentGamePadStates[i].ThumbSticks.Left.Y < -0.5 && LastGamePadStates[i].ThumbSticks.Left.Y >= -0.5) { val = true; }
 						break;
-					case 3: //Izquierda
+					case DIRECTION.LEFT: //Izquierda
 						if (CurrentGamePadStates[i].ThumbSticks.Left.X < -0.5 && LastGamePadStates[i].ThumbSticks.Left.X >= -0.5) { val = true; }
 						break;
-					case 1: //Derecha
+					case DIRECTION.RIGHT: //Derecha
 						if (CurrentGamePadStates[i].ThumbSticks.Left.X > 0.5 && LastGamePadStates[i].ThumbSticks.Left.X <= 0.5) { val = true; }
 						break;
-					case 5: //DiagonalArribaIzquierda
-					case 6: //DiagonalAbajoIzquierda
-					case 7: //DiagonalAbajoDerecha
-					case 8: //DiagonalArribaDerecha
+					case DIRECTION.TOP_LEFT: //DiagonalArribaIzquierda
+					case DIRECTION.BOTTOM_LEFT: //DiagonalAbajoIzquierda
+					case DIRECTION.BOTTOM_RIGHT: //DiagonalAbajoDerecha
+					case DIRECTION.TOP_RIGHT: //DiagonalArribaDerecha
 						throw new Exception("isNewDirectional not implemented for intermediate cardinal points");
 
 				}
@@ -240,38 +240,38 @@ namespace QuabeNix {
 				int i = (int)playerIndex;
 				switch (dir)
 				{
-					case 0: //Arriba
+					case DIRECTION.UP: //Arriba
 						if (CurrentGamePadStates[i].ThumbSticks.Left.Y > 0.5) { val = true; }
 						break;
-					case 2: //Abajo
+					case DIRECTION.DOWN: //Abajo
 						if (CurrentGamePadStates[i].ThumbSticks.Left.Y < -0.5) { val = true; }
 						break;
-					case 3: //Izquierda
+					case DIRECTION.LEFT: //Izquierda
 						if (CurrentGamePadStates[i].ThumbSticks.Left.X < -0.5) { val = true; }
 						break;
-					case 1: //Derecha
+					case DIRECTION.RIGHT: //Derecha
 						if (CurrentGamePadStates[i].ThumbSticks.Left.X > 0.5) { val = true; }
 						break;
-					case 8: //DiagonalArribaDerecha
-						if (isDirectional(0, controllingPlayer, out playerIndex) && isDirectional(1, controllingPlayer, out playerIndex))
+					case DIRECTION.TOP_RIGHT: //DiagonalArribaDerecha
+						if (isDirectional(DIRECTION.UP, controllingPlayer, out playerIndex) && isDirectional(DIRECTION.RIGHT, controllingPlayer, out playerIndex))
 						{
 							val = true;
 						}
 						break;
-					case 7: //DiagonalAbajoDerecha
-						if (isDirectional(2, controllingPlayer, out playerIndex) && isDirectional(1, controllingPlayer, out playerIndex))
+					case DIRECTION.BOTTOM_RIGHT: //DiagonalAbajoDerecha
+						if (isDirectional(DIRECTION.DOWN, controllingPlayer, out playerIndex) && isDirectional(DIRECTION.RIGHT, controllingPlayer, out playerIndex))
 						{
 							val = true;
 						}
 						break;
-					case 6: //DiagonalAbajoIzquierda
-						if (isDirectional(2, controllingPlayer, out playerIndex) && isDirectional(3, controllingPlayer, out playerIndex))
+					case DIRECTION.BOTTOM_LEFT: //DiagonalAbajoIzquierda
+						if (isDirectional(DIRECTION.DOWN, controllingPlayer, out playerIndex) && isDirectional(DIRECTION.LEFT, controllingPlayer, out playerIndex))
 						{
 							val = true;
 						}
 						break;
-					case 5: //DiagonalArribaIzquierda
-						if (isDirectional(0, controllingPlayer, out playerIndex) && isDirectional(3, controllingPlayer, out playerIndex))
+					case DIRECTION.TOP_LEFT: //DiagonalArribaIzquierda
+						if (isDirectional(DIRECTION.UP, controllingPlayer, out playerIndex) && isDirectional(DIRECTION.LEFT, controllingPlayer, out playerIndex))
 						{
 							val = true;
 						}
@@ -301,19 +301,19 @@ namespace QuabeNix {
 				int i = (int)playerIndex;
 				switch (dir)
 				{
-					case 0: //Arriba
+					case DIRECTION.UP: //Arriba
 						if (CurrentGamePadStates[i].ThumbSticks.Right.Y > 0.9 && LastGamePadStates[i].ThumbSticks.Right.Y <= 0.9) { val = true; }
 						break;
-					case 2: //Abajo
+					case DIRECTION.DOWN: //Abajo
 						if (CurrentGamePadStates[i].ThumbSticks.Right.Y < -0.9 && LastGamePadStates[i].ThumbSticks.Right.Y >= -0.9) { val = true; }
 						break;
-					case 3: //Izquierda
+					case DIRECTION.LEFT: //Izquierda
 						if (CurrentGamePadStates[i].ThumbSticks.Right.X < -0.9 && LastGamePadStates[i].ThumbSticks.Right.X >= -0.9) { val = true; }
 						break;
-					case 1: //Derecha
+					case DIRECTION.RIGHT: //Derecha
 						if (CurrentGamePadStates[i].ThumbSticks.Right.X > 0.9 && LastGamePadStates[i].ThumbSticks.Right.X <= 0.9) { val = true; }
 						break;
-					case 4: //Neutral
+					case DIRECTION.CENTER: //Neutral
 						if (CurrentGamePadStates[i].ThumbSticks.Right.LengthSquared() < 0.2 && LastGamePadStates[i].ThumbSticks.Right.LengthSquared() > 0.2) { val = true; }
 						break;
 				}
@@ -405,7 +405,7 @@ namespace QuabeNix {
 			maintainingDirectional = false;
 			maintainingTimer = 0;
 			maintainingDirection = 0;
-			timeTillRepeat = 500;
+			timeTillRepeat = KEYS.TIME_TILL_REPEAT;
 			triggerNewKeyPress = false;
 		}
 	}
