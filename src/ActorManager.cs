@@ -447,7 +447,7 @@ namespace QuabeNix
                     e.Position = pos;
                     e.IsIdle = false;
                     e.size = size;
-                    e.q = Game1.NextRandom(1000);
+                    e.swayTimer = Game1.NextRandom(1000);
                     e.velocity = new Vector2(0, Game1.NextRandom(5) + 1);
                     e.type = 1;
                     return true;

@@ -16,7 +16,7 @@ namespace QuabeNix
         /// Phase clock in milliseconds. It wraps to 0 after 1000 ms, which makes the sideways sway
         /// jump at the wrap.
         /// </summary>
-        public float q;
+        public float swayTimer;
         
         public Particle()
             : base()
@@ -28,17 +28,17 @@ namespace QuabeNix
 
         public override void update(int timer)
         {
-            q += timer;
-            if (q > 1000f) q = 0f;
+            swayTimer += timer;
+            if (swayTimer > 1000f) swayTimer = 0f;
             if (type == 0)//snow
             {
                 velocity.Y += 0.04f;
             }
             else //Snow2
             {
-                // Sway amplitude is 0.5. Over 1000 ms, q/500 covers only 2 radians, so the sine
-                // never completes a full cycle before the reset.
-                velocity.X = (float)Math.Sin(q / 500f) / 2;
+                // Sway amplitude is 0.5. Over 1000 ms, swayTimer/500 covers only 2 radians, so the
+                // sine never completes a full cycle before the reset.
+                velocity.X = (float)Math.Sin(swayTimer / 500f) / 2;
             }
             base.update(timer);
             life += timer;
