@@ -64,15 +64,15 @@ namespace QuabeNix
             {
                 switch (color_type)
                 {
-                    case 25:
+                    case COLORS.MULTI:
                         // Special stones share the global puyoFrame so they animate in step; the
                         // modulo keeps the frame within each animation.
                         sb.Draw(PuyoScreen.a_multi.texture, this.Position + Vector2.One * 35, PuyoScreen.a_multi.getCurrentModuleRect(PuyoScreen.puyoFrame % PuyoScreen.a_multi.count), Color.White, 0, Vector2.Zero, 1f,SpriteEffects.None, 0f);
                         break;
-                    case 26:
+                    case COLORS.FLASH:
                         sb.Draw(PuyoScreen.a_flash.texture, this.Position + Vector2.One * 35, PuyoScreen.a_flash.getCurrentModuleRect(PuyoScreen.puyoFrame % PuyoScreen.a_flash.count), Color.White, 0, Vector2.Zero, 1f,SpriteEffects.None, 0f);
                         break;
-                    case 27:
+                    case COLORS.BOMB:
                         sb.Draw(PuyoScreen.a_bomb.texture, this.Position + Vector2.One * 35, PuyoScreen.a_bomb.getCurrentModuleRect(PuyoScreen.puyoFrame % PuyoScreen.a_bomb.count), Color.White, 0, Vector2.Zero, 1f, SpriteEffects.None, 0f);
                         break;
                 }
@@ -89,13 +89,13 @@ namespace QuabeNix
             {
                 switch (color_type)
                 {
-                    case 25:
+                    case COLORS.MULTI:
                         sb.Draw(PuyoScreen.a_multi.texture, this.Position + puyoOffset, PuyoScreen.a_multi.getCurrentModuleRect(PuyoScreen.puyoFrame % PuyoScreen.a_multi.count), Color.White, 0, Vector2.Zero, 1f, SpriteEffects.None, 0f);
                         break;
-                    case 26:
+                    case COLORS.FLASH:
                         sb.Draw(PuyoScreen.a_flash.texture, this.Position + puyoOffset, PuyoScreen.a_flash.getCurrentModuleRect(PuyoScreen.puyoFrame % PuyoScreen.a_flash.count), Color.White, 0, Vector2.Zero, 1f, SpriteEffects.None, 0f);
                         break;
-                    case 27:
+                    case COLORS.BOMB:
                         sb.Draw(PuyoScreen.a_bomb.texture, this.Position + puyoOffset, PuyoScreen.a_bomb.getCurrentModuleRect(PuyoScreen.puyoFrame % PuyoScreen.a_bomb.count), Color.White, 0, Vector2.Zero, 1f, SpriteEffects.None, 0f);
                         break;
                 }

@@ -32,10 +32,10 @@ namespace QuabeNix
         bool finishedLoading = false;
         List<int> humansToUse = new List<int>();
         List<int> dinosToUse = new List<int>();
-        protected int[,] playfield = new int[6,12];
-        protected int[,] lastFrame = new int[6,12];
-        bool[,] checkedPosition = new bool[6, 12];
-        protected bool[,] confirmedPosition = new bool[6, 12];
+        protected int[,] playfield = new int[SCREEN.PLAYFIELD_WIDTH, SCREEN.PLAYFIELD_HEIGHT];
+        protected int[,] lastFrame = new int[SCREEN.PLAYFIELD_WIDTH, SCREEN.PLAYFIELD_HEIGHT];
+        bool[,] checkedPosition = new bool[SCREEN.PLAYFIELD_WIDTH, SCREEN.PLAYFIELD_HEIGHT];
+        protected bool[,] confirmedPosition = new bool[SCREEN.PLAYFIELD_WIDTH, SCREEN.PLAYFIELD_HEIGHT];
 
         public static Texture2D[] t_hwalk = new Texture2D[STATS.HUMAN_LIFE.Length];
         public static Texture2D[] t_hattack = new Texture2D[STATS.HUMAN_LIFE.Length];
@@ -108,15 +108,15 @@ namespace QuabeNix
         PlayerIndex secondPlayer;
 
 
-        protected int[,] P2playfield = new int[6, 12];
-        protected int[,] P2lastFrame = new int[6, 12];
+        protected int[,] P2playfield = new int[SCREEN.PLAYFIELD_WIDTH, SCREEN.PLAYFIELD_HEIGHT];
+        protected int[,] P2lastFrame = new int[SCREEN.PLAYFIELD_WIDTH, SCREEN.PLAYFIELD_HEIGHT];
         protected int dinoSpawnTimer = 0;
         protected Vector2 puyoOffset = new Vector2(35, 35);
         protected Vector2 P2puyoOffset = new Vector2(455, 35);
 
         protected int P2cascades = 0;
-        bool[,] P2checkedPosition = new bool[6, 12];
-        protected bool[,] P2confirmedPosition = new bool[6, 12];
+        bool[,] P2checkedPosition = new bool[SCREEN.PLAYFIELD_WIDTH, SCREEN.PLAYFIELD_HEIGHT];
+        protected bool[,] P2confirmedPosition = new bool[SCREEN.PLAYFIELD_WIDTH, SCREEN.PLAYFIELD_HEIGHT];
 
         protected List<Puyo> P2puyoList = new List<Puyo>();
         List<Puyo> P2puyosToRemove = new List<Puyo>();
@@ -170,9 +170,9 @@ namespace QuabeNix
                 throw new Exception();
             }
             // -1 marks an empty cell on both boards.
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < SCREEN.PLAYFIELD_WIDTH; i++)
             {
-                for (int j = 0; j < 12; j++)
+                for (int j = 0; j < SCREEN.PLAYFIELD_HEIGHT; j++)
                 {
                     playfield[i, j] = -1;
                     P2playfield[i, j] = -1;
@@ -218,9 +218,9 @@ namespace QuabeNix
                 {
                     throw new Exception();
                 }
-                for (int i = 0; i < 6; i++)
+                for (int i = 0; i < SCREEN.PLAYFIELD_WIDTH; i++)
                 {
-                    for (int j = 0; j < 12; j++)
+                    for (int j = 0; j < SCREEN.PLAYFIELD_HEIGHT; j++)
                     {
                         playfield[i, j] = -1;
                     }
@@ -257,9 +257,9 @@ namespace QuabeNix
                 }
 
 
-                for (int i = 0; i < 6; i++)
+                for (int i = 0; i < SCREEN.PLAYFIELD_WIDTH; i++)
                 {
-                    for (int j = 0; j < 12; j++)
+                    for (int j = 0; j < SCREEN.PLAYFIELD_HEIGHT; j++)
                     {
                         P2playfield[i, j] = -1;
                     }
@@ -267,9 +267,9 @@ namespace QuabeNix
                 resetConfirmMatrixP2();
                 resetCheckMatrixP2();
 
-                for (int i = 0; i < 6; i++)
+                for (int i = 0; i < SCREEN.PLAYFIELD_WIDTH; i++)
                 {
-                    for (int j = 0; j < 12; j++)
+                    for (int j = 0; j < SCREEN.PLAYFIELD_HEIGHT; j++)
                     {
                         playfield[i, j] = -1;
                     }
@@ -307,17 +307,17 @@ namespace QuabeNix
             }
 
             MusicManager.playMusic(2, true);
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < SCREEN.PLAYFIELD_WIDTH; i++)
             {
-                for (int j = 0; j < 12; j++)
+                for (int j = 0; j < SCREEN.PLAYFIELD_HEIGHT; j++)
                 {
                     playfield[i, j] = -1;
                 }
             }
 
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < SCREEN.PLAYFIELD_WIDTH; i++)
             {
-                for (int j = 0; j < 12; j++)
+                for (int j = 0; j < SCREEN.PLAYFIELD_HEIGHT; j++)
                 {
                     P2playfield[i, j] = -1;
                 }
@@ -341,9 +341,9 @@ namespace QuabeNix
 
         public void resetCheckMatrix()
         {
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < SCREEN.PLAYFIELD_WIDTH; i++)
             {
-                for (int j = 0; j < 12; j++)
+                for (int j = 0; j < SCREEN.PLAYFIELD_HEIGHT; j++)
                 {
                     checkedPosition[i, j] = false;
                 }
@@ -352,9 +352,9 @@ namespace QuabeNix
 
         public void resetCheckMatrixP2()
         {
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < SCREEN.PLAYFIELD_WIDTH; i++)
             {
-                for (int j = 0; j < 12; j++)
+                for (int j = 0; j < SCREEN.PLAYFIELD_HEIGHT; j++)
                 {
                     P2checkedPosition[i, j] = false;
                 }
@@ -363,9 +363,9 @@ namespace QuabeNix
 
         public void resetConfirmMatrix()
         {
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < SCREEN.PLAYFIELD_WIDTH; i++)
             {
-                for (int j = 0; j < 12; j++)
+                for (int j = 0; j < SCREEN.PLAYFIELD_HEIGHT; j++)
                 {
                     confirmedPosition[i, j] = false;
                 }
@@ -374,9 +374,9 @@ namespace QuabeNix
 
         public void resetConfirmMatrixP2()
         {
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < SCREEN.PLAYFIELD_WIDTH; i++)
             {
-                for (int j = 0; j < 12; j++)
+                for (int j = 0; j < SCREEN.PLAYFIELD_HEIGHT; j++)
                 {
                     P2confirmedPosition[i, j] = false;
                 }
@@ -393,18 +393,14 @@ namespace QuabeNix
 
             blood = content.Load<Texture2D>("blood");
 
-            int unit = 0;
-
             foreach (int i in humansToUse)
             {
-                unit = i;
-                loadUnit(unit);
+                loadUnit(i);
             }
 
             foreach (int i in dinosToUse)
             {
-                unit = i;
-                loadDino(unit);
+                loadDino(i);
             }
 
             switch (currentLevelType)
@@ -506,9 +502,9 @@ namespace QuabeNix
             int powerMultiplier = 0;
             resetConfirmMatrix();
 
-            for (int x = 0; x < 6; x++)
+            for (int x = 0; x < SCREEN.PLAYFIELD_WIDTH; x++)
             {
-                for (int y = 0; y < 12; y++)
+                for (int y = 0; y < SCREEN.PLAYFIELD_HEIGHT; y++)
                 {
                     // The visited marks must be cleared for every start cell. Otherwise a cell
                     // seen while measuring an earlier group would be missing from the next group's
@@ -516,7 +512,7 @@ namespace QuabeNix
                     resetCheckMatrix();
                     // Value 25 is never used as a group's own colour. It only joins groups through
                     // checkSurroundingGems.
-                    if (playfield[x, y] != -1 && !confirmedPosition[x, y] && playfield[x, y] != 25)
+                    if (playfield[x, y] != -1 && !confirmedPosition[x, y] && playfield[x, y] != COLORS.MULTI)
                     {
                         powerMultiplier = checkSurroundingGems(x, y, playfield[x, y]);
                         // salida is the power above the threshold. For example, a group of 5 with
@@ -586,12 +582,12 @@ namespace QuabeNix
             int powerMultiplier = 0;
             resetConfirmMatrixP2();
 
-            for (int x = 0; x < 6; x++)
+            for (int x = 0; x < SCREEN.PLAYFIELD_WIDTH; x++)
             {
-                for (int y = 0; y < 12; y++)
+                for (int y = 0; y < SCREEN.PLAYFIELD_HEIGHT; y++)
                 {
                     resetCheckMatrixP2();
-                    if (P2playfield[x, y] != -1 && !P2confirmedPosition[x, y] && P2playfield[x, y] != 25)
+                    if (P2playfield[x, y] != -1 && !P2confirmedPosition[x, y] && P2playfield[x, y] != COLORS.MULTI)
                     {
                         powerMultiplier = checkSurroundingGemsP2(x, y, P2playfield[x, y]);
                         int salida = powerMultiplier - COLORS.DINO_COLOR_BREAK_POINT[P2playfield[x, y]] - Score.difficulty;
@@ -640,9 +636,9 @@ namespace QuabeNix
 
         public void confirmBallsToRemove()
         {
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < SCREEN.PLAYFIELD_WIDTH; i++)
             {
-                for (int j = 0; j < 12; j++)
+                for (int j = 0; j < SCREEN.PLAYFIELD_HEIGHT; j++)
                 {
                     if (checkedPosition[i, j])
                     {
@@ -654,9 +650,9 @@ namespace QuabeNix
 
         public void confirmBallsToRemoveP2()
         {
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < SCREEN.PLAYFIELD_WIDTH; i++)
             {
-                for (int j = 0; j < 12; j++)
+                for (int j = 0; j < SCREEN.PLAYFIELD_HEIGHT; j++)
                 {
                     if (P2checkedPosition[i, j])
                     {
@@ -715,9 +711,9 @@ namespace QuabeNix
         {
             // How many gems were removed?
             int count = 0;
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < SCREEN.PLAYFIELD_WIDTH; i++)
             {
-                for (int j = 0; j < 12; j++)
+                for (int j = 0; j < SCREEN.PLAYFIELD_HEIGHT; j++)
                 {
                     if (playfield[i, j] == col)
                     {
@@ -763,9 +759,9 @@ namespace QuabeNix
         {
             // How many gems were removed?
             int count = 0;
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < SCREEN.PLAYFIELD_WIDTH; i++)
             {
-                for (int j = 0; j < 12; j++)
+                for (int j = 0; j < SCREEN.PLAYFIELD_HEIGHT; j++)
                 {
                     if (P2playfield[i, j] == col)
                     {
@@ -802,7 +798,7 @@ namespace QuabeNix
         public int checkWinLooseCondition()
         {
             //Check for "get out" condition
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < SCREEN.PLAYFIELD_WIDTH; i++)
             {
                 if (playfield[i, 11] != -1)
                 {
@@ -823,7 +819,7 @@ namespace QuabeNix
             {
                 if (VS)
                 {
-                    for (int i = 0; i < 6; i++)
+                    for (int i = 0; i < SCREEN.PLAYFIELD_WIDTH; i++)
                     {
                         if (P2playfield[i, 11] != -1)
                         {
@@ -833,7 +829,7 @@ namespace QuabeNix
                 }
                 if (PLAY_AS_DINOS)
                 {
-                    for (int i = 0; i < 6; i++)
+                    for (int i = 0; i < SCREEN.PLAYFIELD_WIDTH; i++)
                     {
                         if (P2playfield[i, 11] != -1)
                         {
@@ -888,9 +884,9 @@ namespace QuabeNix
             // Columns are walked bottom to top (y from 0 upward). nextCombo is set by the first
             // cleared cell and is not reset between columns. So every unconfirmed gem after that
             // point in the scan is turned back into a falling piece.
-            for (int x = 0; x < 6; x++)
+            for (int x = 0; x < SCREEN.PLAYFIELD_WIDTH; x++)
             {
-                for (int y = 0; y < 12; y++)
+                for (int y = 0; y < SCREEN.PLAYFIELD_HEIGHT; y++)
                 {
                     if (confirmedPosition[x, y])
                     {
@@ -914,7 +910,6 @@ namespace QuabeNix
                     }
                 }
             }
-            nextCombo = false;
         }
         private int getActivePuyoCount()
         {
@@ -983,9 +978,9 @@ namespace QuabeNix
                 MusicManager.Play(0);
 
             bool nextCombo = false;
-            for (int x = 0; x < 6; x++)
+            for (int x = 0; x < SCREEN.PLAYFIELD_WIDTH; x++)
             {
-                for (int y = 0; y < 12; y++)
+                for (int y = 0; y < SCREEN.PLAYFIELD_HEIGHT; y++)
                 {
                     if (P2confirmedPosition[x, y])
                     {
@@ -1006,7 +1001,6 @@ namespace QuabeNix
                     }
                 }
             }
-            nextCombo = false;
         }
 
         /// <summary>
@@ -1024,7 +1018,7 @@ namespace QuabeNix
             {
                 if (!checkedPosition[x - 1, y])
                 {
-                    if (playfield[x - 1, y] == type || playfield[x - 1, y] == 25)
+                    if (playfield[x - 1, y] == type || playfield[x - 1, y] == COLORS.MULTI)
                     {
                         count++;
                         checkedPosition[x - 1, y] = true;
@@ -1037,7 +1031,7 @@ namespace QuabeNix
             {
                 if (!checkedPosition[x + 1, y])
                 {
-                    if (playfield[x + 1, y] == type || playfield[x + 1, y] == 25)
+                    if (playfield[x + 1, y] == type || playfield[x + 1, y] == COLORS.MULTI)
                     {
                         count++;
                         checkedPosition[x + 1, y] = true;
@@ -1050,7 +1044,7 @@ namespace QuabeNix
             {
                 if (!checkedPosition[x, y - 1])
                 {
-                    if (playfield[x, y - 1] == type || playfield[x, y - 1] == 25)
+                    if (playfield[x, y - 1] == type || playfield[x, y - 1] == COLORS.MULTI)
                     {
                         count++;
                         checkedPosition[x, y - 1] = true;
@@ -1063,7 +1057,7 @@ namespace QuabeNix
             {
                 if (!checkedPosition[x, y + 1])
                 {
-                    if (playfield[x, y + 1] == type || playfield[x, y + 1] == 25)
+                    if (playfield[x, y + 1] == type || playfield[x, y + 1] == COLORS.MULTI)
                     {
                         count++;
                         checkedPosition[x, y + 1] = true;
@@ -1082,7 +1076,7 @@ namespace QuabeNix
             {
                 if (!P2checkedPosition[x - 1, y])
                 {
-                    if (P2playfield[x - 1, y] == type || P2playfield[x - 1, y] == 25)
+                    if (P2playfield[x - 1, y] == type || P2playfield[x - 1, y] == COLORS.MULTI)
                     {
                         count++;
                         P2checkedPosition[x - 1, y] = true;
@@ -1095,7 +1089,7 @@ namespace QuabeNix
             {
                 if (!P2checkedPosition[x + 1, y])
                 {
-                    if (P2playfield[x + 1, y] == type || P2playfield[x + 1, y] == 25)
+                    if (P2playfield[x + 1, y] == type || P2playfield[x + 1, y] == COLORS.MULTI)
                     {
                         count++;
                         P2checkedPosition[x + 1, y] = true;
@@ -1108,7 +1102,7 @@ namespace QuabeNix
             {
                 if (!P2checkedPosition[x, y - 1])
                 {
-                    if (P2playfield[x, y - 1] == type || P2playfield[x, y - 1] == 25)
+                    if (P2playfield[x, y - 1] == type || P2playfield[x, y - 1] == COLORS.MULTI)
                     {
                         count++;
                         P2checkedPosition[x, y - 1] = true;
@@ -1121,7 +1115,7 @@ namespace QuabeNix
             {
                 if (!P2checkedPosition[x, y + 1])
                 {
-                    if (P2playfield[x, y + 1] == type || P2playfield[x, y + 1] == 25)
+                    if (P2playfield[x, y + 1] == type || P2playfield[x, y + 1] == COLORS.MULTI)
                     {
                         count++;
                         P2checkedPosition[x, y + 1] = true;
@@ -1262,9 +1256,9 @@ namespace QuabeNix
             }
             speedMod = 0;
             //clear board
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < SCREEN.PLAYFIELD_WIDTH; i++)
             {
-                for (int j = 0; j < 12; j++)
+                for (int j = 0; j < SCREEN.PLAYFIELD_HEIGHT; j++)
                 {
                     playfield[i, j] = -1;
                 }
@@ -1541,7 +1535,7 @@ namespace QuabeNix
                         {
                             // A flash piece (26) wipes the colour it lands on. On an empty column
                             // there is nothing beneath, so only the effect plays.
-                            case 26:
+                            case COLORS.FLASH:
                                 if (y > 0)
                                 {
                                     removeColor(playfield[x, y - 1]);
@@ -1550,7 +1544,7 @@ namespace QuabeNix
                                 else
                                     ActorManager.explosion(p.Position, -Vector2.UnitY * 5f, 5);
                                 break;
-                            case 27:
+                            case COLORS.BOMB:
                                 // A bomb (27) is never stored on the board. It only confirms its
                                 // 3x3 area, and removeCombos clears that area in the same frame.
                                 bombExplode(x, y);
@@ -1569,7 +1563,6 @@ namespace QuabeNix
                 // state 1.
                 if (nextCombo)
                     removeCombos();
-                nextCombo = false;
 
             }
             if (VS || PLAY_AS_DINOS)
@@ -1641,7 +1634,7 @@ namespace QuabeNix
 
                         switch (p.color_type)
                         {
-                            case 26:
+                            case COLORS.FLASH:
                                 if (y > 0)
                                 {
                                     removeColorP2(P2playfield[x, y - 1]);
@@ -1650,7 +1643,7 @@ namespace QuabeNix
                                 else
                                     ActorManager.explosion(p.Position, -Vector2.UnitY * 5f, 5);
                                 break;
-                            case 27:
+                            case COLORS.BOMB:
                                 bombExplodeP2(x, y);
                                 nextCombo = true;
                                 break;
@@ -1665,7 +1658,6 @@ namespace QuabeNix
 
                 if (nextCombo)
                     removeCombosP2();
-                nextCombo = false;
                 // Removal happens after the loop because a list cannot change while it is being
                 // enumerated with foreach.
                 foreach (Puyo p in P2puyosToRemove)
@@ -1683,22 +1675,22 @@ namespace QuabeNix
         /// </summary>
         public int getHeightofColum(int column)
         {
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < SCREEN.PLAYFIELD_HEIGHT; i++)
             {
                 if (playfield[column, i] == -1)
                     return i;
             }
-            return 12;
+            return SCREEN.PLAYFIELD_HEIGHT;
         }
 
         public int getHeightofColumP2(int column)
         {
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < SCREEN.PLAYFIELD_HEIGHT; i++)
             {
                 if (P2playfield[column, i] == -1)
                     return i;
             }
-            return 12;
+            return SCREEN.PLAYFIELD_HEIGHT;
         }
 
         /// <summary>
@@ -2229,9 +2221,9 @@ namespace QuabeNix
             }
 
             //Draw playfield
-            for (int j = 0; j < 6; j++)
+            for (int j = 0; j < SCREEN.PLAYFIELD_WIDTH; j++)
             {
-                for (int k = 0; k < 12; k++)
+                for (int k = 0; k < SCREEN.PLAYFIELD_HEIGHT; k++)
                 {
                     if (playfield[j, k] != -1)
                     {
@@ -2262,19 +2254,19 @@ namespace QuabeNix
                     {
                         switch (nextPairLeft)
                         {
-                            case 25:
+                            case COLORS.MULTI:
                                 spriteBatch.Draw(a_multi.texture, new Vector2(187, 35),
                                 a_multi.getCurrentModuleRect(puyoFrame % a_multi.count),
                                 Color.White, 0, Vector2.Zero,
                                 1f, SpriteEffects.None, 0);
                                 break;
-                            case 26:
+                            case COLORS.FLASH:
                                 spriteBatch.Draw(a_flash.texture, new Vector2(187, 35),
                                 a_flash.getCurrentModuleRect(puyoFrame % a_flash.count),
                                 Color.White, 0, Vector2.Zero,
                                 1f, SpriteEffects.None, 0);
                                 break;
-                            case 27:
+                            case COLORS.BOMB:
                                 spriteBatch.Draw(a_bomb.texture, new Vector2(187, 35),
                                 a_bomb.getCurrentModuleRect(puyoFrame % a_bomb.count),
                                 Color.White, 0, Vector2.Zero,
@@ -2291,19 +2283,19 @@ namespace QuabeNix
                     {
                         switch (nextPairRight)
                         {
-                            case 25:
+                            case COLORS.MULTI:
                                 spriteBatch.Draw(a_multi.texture, new Vector2(187, 60),
                                 a_multi.getCurrentModuleRect(puyoFrame % a_multi.count),
                                 Color.White, 0, Vector2.Zero,
                                 1f, SpriteEffects.None, 0);
                                 break;
-                            case 26:
+                            case COLORS.FLASH:
                                 spriteBatch.Draw(a_flash.texture, new Vector2(187, 60),
                                 a_flash.getCurrentModuleRect(puyoFrame % a_flash.count),
                                 Color.White, 0, Vector2.Zero,
                                 1f, SpriteEffects.None, 0);
                                 break;
-                            case 27:
+                            case COLORS.BOMB:
                                 spriteBatch.Draw(a_bomb.texture, new Vector2(187, 60),
                                 a_bomb.getCurrentModuleRect(puyoFrame % a_bomb.count),
                                 Color.White, 0, Vector2.Zero,
@@ -2328,9 +2320,9 @@ namespace QuabeNix
                 }
 
                 //Draw playfield
-                for (int j = 0; j < 6; j++)
+                for (int j = 0; j < SCREEN.PLAYFIELD_WIDTH; j++)
                 {
-                    for (int k = 0; k < 12; k++)
+                    for (int k = 0; k < SCREEN.PLAYFIELD_HEIGHT; k++)
                     {
                         if (P2playfield[j, k] != -1)
                         {
@@ -2360,17 +2352,17 @@ namespace QuabeNix
                     {
                         switch (P2nextPairLeft)
                         {
-                            case 25:
+                            case COLORS.MULTI:
                                 spriteBatch.Draw(a_multi.texture, new Vector2(187 + 20, 35 * 2),
                                 a_multi.getCurrentModuleRect(puyoFrame % a_multi.count),
                                 Color.White, 0, Vector2.Zero,
                                 1f, SpriteEffects.None, 0);
                                 break;
-                            case 26:
+                            case COLORS.FLASH:
                                 spriteBatch.Draw(flash, new Vector2(187 + 20, 35 * 2),
                                 Color.White);
                                 break;
-                            case 27:
+                            case COLORS.BOMB:
                                 spriteBatch.Draw(a_bomb.texture, new Vector2(187 + 20, 35 * 2),
                                 a_bomb.getCurrentModuleRect(puyoFrame % a_bomb.count),
                                 Color.White, 0, Vector2.Zero,
@@ -2387,17 +2379,17 @@ namespace QuabeNix
                     {
                         switch (P2nextPairRight)
                         {
-                            case 25:
+                            case COLORS.MULTI:
                                 spriteBatch.Draw(a_multi.texture, new Vector2(187 + 20, 60 * 2),
                                 a_multi.getCurrentModuleRect(puyoFrame % a_multi.count),
                                 Color.White, 0, Vector2.Zero,
                                 1f, SpriteEffects.None, 0);
                                 break;
-                            case 26:
+                            case COLORS.FLASH:
                                 spriteBatch.Draw(flash, new Vector2(187 + 20, 60 * 2),
                                 Color.White);
                                 break;
-                            case 27:
+                            case COLORS.BOMB:
                                 spriteBatch.Draw(a_bomb.texture, new Vector2(187 + 20, 60 * 2),
                                 a_bomb.getCurrentModuleRect(puyoFrame % a_bomb.count),
                                 Color.White, 0, Vector2.Zero,
