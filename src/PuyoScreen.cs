@@ -27,7 +27,7 @@ namespace QuabeNix
         public static int skyState = 0;
         private static int dark_factor = 255;
         private int animTimer;
-        private int boardState = 0;
+        private int boardState = BOARD.STATE_READY_FOR_NEW_PAIR;
         protected PuyoPair pair = new PuyoPair(false);
         bool finishedLoading = false;
         List<int> humansToUse = new List<int>();
@@ -120,7 +120,7 @@ namespace QuabeNix
 
         protected List<Puyo> P2puyoList = new List<Puyo>();
         List<Puyo> P2puyosToRemove = new List<Puyo>();
-        private int P2boardState = 0;
+        private int P2boardState = BOARD.STATE_READY_FOR_NEW_PAIR;
         protected PuyoPair P2pair = new PuyoPair(true);
 
         static Texture2D[] water = new Texture2D[2];
@@ -1181,23 +1181,23 @@ namespace QuabeNix
             // 25 when gem 0 is open.
             Power = Game1.NextRandom(200);
             if (Power <= 1 && Score.unlockedGems[1])
-                nextPairLeft = 26;
+                nextPairLeft = COLORS.FLASH;
             else
                 if (Power <= 4 && Score.unlockedGems[0])
-                    nextPairLeft = 25;
+                    nextPairLeft = COLORS.MULTI;
                 else
                     if (Power <= 5 && Score.unlockedGems[2])
-                        nextPairLeft = 27;
+                        nextPairLeft = COLORS.BOMB;
 
             Power = Game1.NextRandom(200);
             if (Power <= 1 && Score.unlockedGems[1])
-                nextPairRight = 26;
+                nextPairRight = COLORS.FLASH;
             else
                 if (Power <= 4 && Score.unlockedGems[0])
-                    nextPairRight = 25;
+                    nextPairRight = COLORS.MULTI;
                 else
                     if (Power <= 5 && Score.unlockedGems[2])
-                        nextPairRight = 27;
+                        nextPairRight = COLORS.BOMB;
         }
 
         public void chooseNextBallsP2()
@@ -1210,23 +1210,23 @@ namespace QuabeNix
             int Power;
             Power = Game1.NextRandom(200);
             if (Power <= 1 && Score.unlockedGems[1])
-                P2nextPairLeft = 26;
+                P2nextPairLeft = COLORS.FLASH;
             else
                 if (Power <= 4 && Score.unlockedGems[0])
-                    P2nextPairLeft = 25;
+                    P2nextPairLeft = COLORS.MULTI;
                 else
                     if (Power <= 5 && Score.unlockedGems[2])
-                        P2nextPairLeft = 27;
+                        P2nextPairLeft = COLORS.BOMB;
 
             Power = Game1.NextRandom(200);
             if (Power <= 1 && Score.unlockedGems[1])
-                P2nextPairRight = 26;
+                P2nextPairRight = COLORS.FLASH;
             else
                 if (Power <= 4 && Score.unlockedGems[0])
-                    P2nextPairRight = 25;
+                    P2nextPairRight = COLORS.MULTI;
                 else
                     if (Power <= 5 && Score.unlockedGems[2])
-                        P2nextPairRight = 27;
+                        P2nextPairRight = COLORS.BOMB;
         }
 
         /// <summary>
@@ -1236,23 +1236,19 @@ namespace QuabeNix
         {
             foreach (Dino d in ActorManager.enemies)
             {
-                Actor a = d;
-                a.IsIdle = true;
+                d.IsIdle = true;
             }
             foreach (Human h in ActorManager.units)
             {
-                Actor a = h;
-                a.IsIdle = true;
+                h.IsIdle = true;
             }
             foreach (Particle p in ActorManager.particles)
             {
-                Actor a = p;
-                a.IsIdle = true;
+                p.IsIdle = true;
             }
             foreach (Carcass c in ActorManager.carcases)
             {
-                Actor a = c;
-                a.IsIdle = true;
+                c.IsIdle = true;
             }
             speedMod = 0;
             //clear board
@@ -1266,7 +1262,7 @@ namespace QuabeNix
             pair.reset();
             dark_factor = 255;
             skyState = 0;
-            boardState = 0;
+            boardState = BOARD.STATE_READY_FOR_NEW_PAIR;
         }
 
         private static List<Particle> rockPieces = new List<Particle>();
@@ -1281,8 +1277,8 @@ namespace QuabeNix
             waterPos++;
             // The water scroll wraps after 1280 px, two screen widths at 640, so waterPos stays in
             // 0..1280.
-            if (waterPos > 2 * 640)
-                waterPos -= 2 * 640;
+            if (waterPos > 2 * SCREEN.WIDTH)
+                waterPos -= 2 * SCREEN.WIDTH;
             this.animTimer += gameTime.ElapsedGameTime.Milliseconds;
             foreach (Particle p in rockPieces)
                 if (!p.IsIdle)
@@ -1469,37 +1465,37 @@ namespace QuabeNix
             {
                 switch (boardState)
                 {
-                    case 0:
+                    case BOARD.STATE_READY_FOR_NEW_PAIR:
                         chooseNextBalls();
-                        boardState = 2;
+                        boardState = BOARD.STATE_GEMS_DROPPING;
                         break;
-                    case 2:
+                    case BOARD.STATE_GEMS_DROPPING:
                         if (pair.IsIdle)
                         {
                             foreach (Puyo p in puyoList)
                             {
                                 if (!p.Landed)
                                 {
-                                    boardState = 2;
+                                    boardState = BOARD.STATE_GEMS_DROPPING;
                                     break;
                                 }
                                 else
                                 {
-                                    boardState = 1;
+                                    boardState = BOARD.STATE_NEEDS_CHECK;
                                 }
                             }
                             if (getActivePuyoCount() == 0)
-                                boardState = 1;
+                                boardState = BOARD.STATE_NEEDS_CHECK;
                         }
                         break;
-                    case 1:
+                    case BOARD.STATE_NEEDS_CHECK:
                         if (!checkForCombos())
                         {
-                            boardState = 0;
+                            boardState = BOARD.STATE_READY_FOR_NEW_PAIR;
                             cascades = 0;
                         }
                         else
-                            boardState = 2;
+                            boardState = BOARD.STATE_GEMS_DROPPING;
                         break;
                 }
 
@@ -1569,11 +1565,11 @@ namespace QuabeNix
             {
                 switch (P2boardState)
                 {
-                    case 0:
+                    case BOARD.STATE_READY_FOR_NEW_PAIR:
                         chooseNextBallsP2();
-                        P2boardState = 2;
+                        P2boardState = BOARD.STATE_GEMS_DROPPING;
                         break;
-                    case 2:
+                    case BOARD.STATE_GEMS_DROPPING:
 
                         if (P2pair.IsIdle)
                         {
@@ -1581,26 +1577,26 @@ namespace QuabeNix
                             {
                                 if (!p.Landed)
                                 {
-                                    P2boardState = 2;
+                                    P2boardState = BOARD.STATE_GEMS_DROPPING;
                                     break;
                                 }
                                 else
                                 {
-                                    P2boardState = 1;
+                                    P2boardState = BOARD.STATE_NEEDS_CHECK;
                                 }
                             }
                             if (P2puyoList.Count == 0)
-                                P2boardState = 1;
+                                P2boardState = BOARD.STATE_NEEDS_CHECK;
                         }
                         break;
-                    case 1:
+                    case BOARD.STATE_NEEDS_CHECK:
                         if (!checkForCombosP2())
                         {
-                            P2boardState = 0;
+                            P2boardState = BOARD.STATE_READY_FOR_NEW_PAIR;
                             P2cascades = 0;
                         }
                         else
-                            P2boardState = 2;
+                            P2boardState = BOARD.STATE_GEMS_DROPPING;
                         break;
                 }
 
