@@ -110,11 +110,6 @@ namespace QuabeNix
 
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
 
-            Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-            Rectangle fullscreen = new Rectangle(0, 0,
-                                                        viewport.Width,
-                                                        viewport.Height);
-            byte fade = TransitionAlpha;
 
             spriteBatch.Begin();
 

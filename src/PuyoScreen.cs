@@ -1618,10 +1618,9 @@ namespace QuabeNix
 
                 foreach (Puyo p in P2puyoList)
                 {
-                    Actor a = p;
                     // Every P2 piece is updated before the landing test, so a piece can land on
                     // the frame it crosses the line.
-                    a.update(gameTime.ElapsedGameTime.Milliseconds);
+                    p.update(gameTime.ElapsedGameTime.Milliseconds);
                     if (!p.Landed && (p.Position.Y > 275 || p.Position.Y > 25 * (11 - getHeightofColumP2((int)(p.Position.X / 25)))))
                     {
                         int x = (int)p.Position.X / 25, y = 11 - (int)p.Position.Y / 25;
@@ -1697,7 +1696,7 @@ namespace QuabeNix
         public virtual void spawnDino(int time)
         {
             dinoSpawnTimer += (int)(time * (speedMod / 10f + 1f));
-            if (dinoSpawnTimer > 6000)
+            if (dinoSpawnTimer > SPAWN.DELAY)
             {
                 int maxType = Math.Min(Score.maxColors, a_dattack.Count()) - 1;
                 // Weighted pick: the first type whose running total exceeds the roll wins, and the
@@ -1732,7 +1731,7 @@ namespace QuabeNix
         public virtual void spawnHuman(int time)
         {
             dinoSpawnTimer += (int)(time * (speedMod / 10f + 1f));
-            if (dinoSpawnTimer > 6000)
+            if (dinoSpawnTimer > SPAWN.DELAY)
             {
                 int maxType = Math.Min(Score.maxColors, a_dattack.Count()) - 1;
                 int roll = Game1.NextRandom(getSummedHumanProbabilities(maxType) - 1);
@@ -1763,8 +1762,7 @@ namespace QuabeNix
         /// </summary>
         protected int getSpawnPositionX(int Y)
         {
-            int x = 640;
-            return x;
+            return SCREEN.WIDTH;
         }
 
         /// <summary>
@@ -2055,17 +2053,13 @@ namespace QuabeNix
         {
             // This game has a blue background. Why? Because!
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
-            Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-            Rectangle fullscreen = new Rectangle(0, 0, viewport.Width, viewport.Height);
-            byte fade = TransitionAlpha;
 
             // Aggregating and sort all the actors
             foreach (Human h in ActorManager.units)
             {
-                Actor a = h;
-                if (!a.IsIdle)
+                if (!h.IsIdle)
                 {
-                    ActorManager.drawActors.Add(a);
+                    ActorManager.drawActors.Add(h);
                 }
             }
             foreach (Enemy d in ActorManager.enemies)

@@ -276,10 +276,9 @@ namespace QuabeNix {
 
 
 		/// <summary>
-		/// Opens and closes a batch without drawing, so alpha and viewport have no effect.
+		/// Opens and closes a batch without drawing, so alpha has no effect.
 		/// </summary>
 		public void FadeBackBufferToBlack(int alpha) {
-			Viewport viewport = GraphicsDevice.Viewport;
 			spriteBatch.Begin();
 			spriteBatch.End();
 		}

@@ -98,11 +98,6 @@ namespace QuabeNix
 
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
 
-            Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-            Rectangle fullscreen = new Rectangle(0, 0,
-                                                        viewport.Width,
-                                                        viewport.Height);
-            byte fade = TransitionAlpha;
 
             spriteBatch.Begin();
 

@@ -79,10 +79,6 @@ namespace QuabeNix
         public override void Draw(GameTime gameTime)
         {
             SpriteBatch batch = this.ScreenManager.SpriteBatch;
-            Viewport view = this.ScreenManager.GraphicsDevice.Viewport;
-            Rectangle fullscreen = new Rectangle(0, 0, view.Width, view.Height);
-
-            byte fade = TransitionAlpha;
             // Counters advance inside Draw, so their speed follows the frame rate. The score
             // climbs 5 per frame and then 1 per frame over the last 5, so it lands exactly on
             // levelScore.

@@ -24,9 +24,6 @@ namespace QuabeNix {
 
 		public override void Draw(GameTime gameTime) {
 			SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
-			Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-			Rectangle fullscreen = new Rectangle(0, 0, viewport.Width, viewport.Height);
-			byte fade = TransitionAlpha;
 
 			// Frame counting uses real time and runs in Draw, so it goes on while the screen is
 			// not updated.

@@ -31,9 +31,6 @@ namespace QuabeNix
         public override void Draw(GameTime gameTime)
         {
             SpriteBatch sb = ScreenManager.SpriteBatch;
-            Viewport vp = ScreenManager.GraphicsDevice.Viewport;
-            Rectangle screenRectangle = new Rectangle(0, 0, vp.Width, vp.Height);
-            byte alpha = TransitionAlpha;
                  // Frame advances after more than 30 ms of real time and is only used modulo the
                  // animation count.
                  animTimer += gameTime.ElapsedRealTime.Milliseconds;
