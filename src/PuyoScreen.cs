@@ -2417,8 +2417,8 @@ namespace QuabeNix
         /// </summary>
         protected void drawPlayerLife(SpriteBatch sb)
         {
-            sb.Draw(energy, new Vector2(277, 104 + energy.Height - (int)((float)energy.Height * Score.playerLife / 150)),
-                new Rectangle(0, (int)(energy.Height - (float)energy.Height * Score.playerLife / 150), energy.Width, (int)((float)energy.Height * Score.playerLife / 150)),
+            sb.Draw(energy, new Vector2(277, 104 + energy.Height - (int)((float)energy.Height * Score.playerLife / STATS.PLAYER_LIFE)),
+                new Rectangle(0, (int)(energy.Height - (float)energy.Height * Score.playerLife / STATS.PLAYER_LIFE), energy.Width, (int)((float)energy.Height * Score.playerLife / STATS.PLAYER_LIFE)),
                 Color.Red, 0, new Vector2(energy.Width / 2, energy.Height),
                 1f, SpriteEffects.None, 0);
         }

@@ -34,11 +34,11 @@ namespace QuabeNix
 
         public static long time = 0;
 
-        public static int playerLife = 150;
+        public static int playerLife = STATS.PLAYER_LIFE;
 
-        public static int dinoLife = 150;
+        public static int dinoLife = STATS.DINO_STARTING_LIVES;
 
-        public static int totalDinoLife = 150;
+        public static int totalDinoLife = STATS.DINO_STARTING_LIVES;
 
         public static bool[] unlockedGems = new bool[3];
 
@@ -50,7 +50,7 @@ namespace QuabeNix
         public static Int32 getTotalDinoDeath()
         {
             Int32 dn = dinosKilled[0];
-            for (int i = 1; i < Enumerable.Count<int>(dinosKilled); i++)
+            for (int i = 1; i < dinosKilled.Count(); i++)
                 dn += dinosKilled[i];
             return dn;
         }
@@ -64,14 +64,14 @@ namespace QuabeNix
             _level = 0;
             score = 0;
             maxCascades = 0;
-            for (int i = 0; i < Enumerable.Count<int>(STATS.DINO_ATTACK); i++)
+            for (int i = 0; i < STATS.DINO_ATTACK.Count(); i++)
                 dinosKilled[i] = 0;
-            for (int i = 0; i < Enumerable.Count<int>(STATS.HUMAN_LIFE); i++)
+            for (int i = 0; i < STATS.HUMAN_LIFE.Count(); i++)
                 humanSpawn[i] = 0;
             time = 0;
-            playerLife = 150;
-            dinoLife = 150;
-            totalDinoLife = 150;
+            playerLife = STATS.PLAYER_LIFE;
+            dinoLife = STATS.DINO_STARTING_LIVES;
+            totalDinoLife = STATS.DINO_STARTING_LIVES;
             for (int i = 0; i < 3; i++)
                 unlockedGems[i] = false;
             for (int i = 0; i < TEXT.ACHIEVE_NAMES.Length; i++)
@@ -83,22 +83,22 @@ namespace QuabeNix
         public static void startLevel()
         {
             levelScore = 0;
-            for (int i = 0; i < Enumerable.Count<int>(STATS.DINO_ATTACK); i++)
+            for (int i = 0; i < STATS.DINO_ATTACK.Count(); i++)
                 dinosKilled[i] = 0;
-            for (int i = 0; i < Enumerable.Count<int>(STATS.HUMAN_LIFE); i++)
+            for (int i = 0; i < STATS.HUMAN_LIFE.Count(); i++)
                 humanSpawn[i] = 0;
             time = 0;
-            playerLife = 150;
+            playerLife = STATS.PLAYER_LIFE;
             // Dino life grows 2% for each normal level completed, e.g. counter 10 gives
             // (int)(150*1.219) = 182.
-            dinoLife = (int)(150 * Math.Pow(1.02, normalLevelCounter));
+            dinoLife = (int)(STATS.DINO_STARTING_LIVES * Math.Pow(1.02, normalLevelCounter));
             totalDinoLife = dinoLife;
         }
 
         public static Int32 getTotalHumansSpawned()
         {
             Int32 dn = humanSpawn[0];
-            for (int i = 1; i < Enumerable.Count<int>(humanSpawn); i++)
+            for (int i = 1; i < humanSpawn.Count(); i++)
                 dn += humanSpawn[i];
             return dn;
         }
@@ -131,20 +131,20 @@ namespace QuabeNix
             MusicManager.regulatePitch();
             // A level is perfect when the played side still has its starting 150. Three in a row
             // unlock the achievement, which is granted only once.
-            if (playerLife == 150 && !PuyoScreen.PLAY_AS_DINOS || dinoLife == 150 && PuyoScreen.PLAY_AS_DINOS)
+            if (playerLife == STATS.PLAYER_LIFE && !PuyoScreen.PLAY_AS_DINOS || dinoLife == STATS.DINO_STARTING_LIVES && PuyoScreen.PLAY_AS_DINOS)
                 subsequentPerfects++;
             else
                 subsequentPerfects = 0;
             if (subsequentPerfects >= 3 && !Achievement[ACHIEVEMENTS.CYBIL])
             {
                 Achievement[ACHIEVEMENTS.CYBIL] = true;
-                QuabeNix.Game1.screenManager.unlockedThings.Add(new newAchievementScreen(2));
+                QuabeNix.Game1.screenManager.unlockedThings.Add(new newAchievementScreen(ACHIEVEMENTS.CYBIL));
             }
-            for (int i = 0; i < Enumerable.Count<int>(dinosKilled); i++)
+            for (int i = 0; i < dinosKilled.Count(); i++)
             {
                 dinosKilled[i] = 0;
             }
-            for (int i = 0; i < Enumerable.Count<int>(humanSpawn); i++)
+            for (int i = 0; i < humanSpawn.Count(); i++)
             {
                 humanSpawn[i] = 0;
             }
@@ -152,9 +152,9 @@ namespace QuabeNix
             // Only the played side is refilled here; the opposing side is rescaled below when the
             // next level is normal.
             if (PuyoScreen.PLAY_AS_DINOS)
-                dinoLife = 150;
+                dinoLife = STATS.DINO_STARTING_LIVES;
             else
-                playerLife = 150;
+                playerLife = STATS.PLAYER_LIFE;
             _level++;
 
             // levelScore is added to the total before it is cleared, and the GAMEGEEK check needs
@@ -163,7 +163,7 @@ namespace QuabeNix
             if (!Achievement[ACHIEVEMENTS.GAMEGEEK] && score > 10000)
             {
                 Achievement[ACHIEVEMENTS.GAMEGEEK] = true;
-                QuabeNix.Game1.screenManager.unlockedThings.Add(new newAchievementScreen(0));
+                QuabeNix.Game1.screenManager.unlockedThings.Add(new newAchievementScreen(ACHIEVEMENTS.GAMEGEEK));
             }
             levelScore = 0;
 
@@ -176,12 +176,12 @@ namespace QuabeNix
                 normalLevelCounter++;
                 if (PuyoScreen.PLAY_AS_DINOS)
                 {
-                    playerLife = (int)(150 * Math.Pow(1.02, normalLevelCounter));
+                    playerLife = (int)(STATS.PLAYER_LIFE * Math.Pow(1.02, normalLevelCounter));
                     totalPlayerLife = playerLife;
                 }
                 else
                 {
-                    dinoLife = (int)(150 * Math.Pow(1.02, normalLevelCounter));
+                    dinoLife = (int)(STATS.DINO_STARTING_LIVES * Math.Pow(1.02, normalLevelCounter));
                     totalDinoLife = dinoLife;
                 }
             }
