@@ -135,7 +135,7 @@ namespace QuabeNix
 
                 case 8:
                     //No dano 
-                    if (Score.playerLife != 150 || Score.dinoLife != 150)
+                    if (Score.playerLife != STATS.PLAYER_LIFE || Score.dinoLife != STATS.DINO_STARTING_LIVES)
                         tutorialStep++;
                     break;
 
@@ -160,8 +160,8 @@ namespace QuabeNix
                     Game1.SaveHighScores();
                     Game1.screenManager.AddScreen(new PuyoScreen(false), ControllingPlayer);
                     Score.time = 0;
-                    Score.playerLife = 150;
-                    Score.dinoLife = 150;
+                    Score.playerLife = STATS.PLAYER_LIFE;
+                    Score.dinoLife = STATS.DINO_STARTING_LIVES;
                     ActorManager.clearAll();
                     break;
 

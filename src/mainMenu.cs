@@ -362,7 +362,7 @@ namespace QuabeNix
                             directionToOpen = (int)changeOption.down;
                             initRectangle(directionToOpen);
                             // Life is reset whether the tutorial or the game follows.
-                            Score.playerLife = 150;
+                            Score.playerLife = STATS.PLAYER_LIFE;
                             break;
                     }
                 }
