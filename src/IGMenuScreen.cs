@@ -22,7 +22,7 @@ namespace QuabeNix
         float[] sizes= new float[IGMENU.ITEMS.Length];
         int Yoffset=90;
         int curItem = 0;
-        float alpha = 0;
+        float pulsePhase = 0;
 
         public IGMenuScreen(GameScreen _parent)
         {
@@ -53,10 +53,10 @@ namespace QuabeNix
 
         public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
         {
-            // alpha is the phase of the selected item's pulse and wraps at 2π.
-            alpha += .1f;
-            if (alpha > MathHelper.TwoPi)
-                alpha = 0;
+            // The selected item's pulse wraps at 2π.
+            pulsePhase += .1f;
+            if (pulsePhase > MathHelper.TwoPi)
+                pulsePhase = 0;
 
             //Size the items
             for (int i = 0; i < sizes.Length; i++)
@@ -127,7 +127,7 @@ namespace QuabeNix
                     // Items are stacked around y 217 using the font's line height. Item 2 is
                     // greyed when the parent is not a PuyoScreen. The selected item pulses by
                     // ±0.05 around 0.55.
-                    Drawing.drawAnchoredText(spriteBatch, ScreenManager.Font, IGMENU.ITEMS[i], new Vector2(320, (217 - ScreenManager.Font.MeasureString("HOLA").Y * (1 + IGMENU.ITEMS.Length) / 2 + ScreenManager.Font.MeasureString("HOLA").Y * i)), parent.ToString() != "QuabeNix.PuyoScreen" && i == 2 ? Color.DarkGray : curItem == i ? Color.Yellow : Color.White, sizes[i] + (curItem == i ? (float)((Math.Sin(alpha) / 10 - 0.05f)) : 0), 4);
+                    Drawing.drawAnchoredText(spriteBatch, ScreenManager.Font, IGMENU.ITEMS[i], new Vector2(320, (217 - ScreenManager.Font.MeasureString("HOLA").Y * (1 + IGMENU.ITEMS.Length) / 2 + ScreenManager.Font.MeasureString("HOLA").Y * i)), parent.ToString() != "QuabeNix.PuyoScreen" && i == 2 ? Color.DarkGray : curItem == i ? Color.Yellow : Color.White, sizes[i] + (curItem == i ? (float)((Math.Sin(pulsePhase) / 10 - 0.05f)) : 0), 4);
                 }
             }
             spriteBatch.End();
@@ -143,7 +143,7 @@ namespace QuabeNix
                 // rest.
                 if (input.IsNewKeyPress(Keys.Down))
                 {
-                    alpha = 0;
+                    pulsePhase = 0;
                     curItem++;
                     if (curItem >= IGMENU.ITEMS.Count())
                     {
@@ -153,7 +153,7 @@ namespace QuabeNix
 
                 if (input.IsNewKeyPress(Keys.Up))
                 {
-                    alpha = 0;
+                    pulsePhase = 0;
                     curItem--;
                     if (curItem < 0)
                     {
