@@ -114,9 +114,9 @@ namespace QuabeNix
             // so level 50 itself shows the dino text without the dino.
             spriteBatch.DrawString(ScreenManager.Font, Score.level<50?"yOU Finished the\nhuman campaing!":"yOU Finished the\ndino campaing!", new Vector2(320 - ScreenManager.Font.MeasureString(Score.level < 50 ? "yOU Finished the\nhuman campaing!" : "yOU Finished the\ndino campaing!").X / 2, 200 + ScreenManager.Font.MeasureString("HOLA").Y), new Color(120, 0, 0), 0, Vector2.Zero, 1f, SpriteEffects.None, 0);
             // The origin is set to the bottom centre of the frame, so the sprite stands on y 333.
-            spriteBatch.Draw(human, new Vector2(160,333),new Rectangle?(a_human.getCurrentModuleRect(animframe%a_human.count)),Color.White,0,new Vector2(a_human.getModuleWidth()/2,a_human.getModuleHeight()),1.5f,SpriteEffects.None,0);
+            spriteBatch.Draw(human, new Vector2(160,333),a_human.getCurrentModuleRect(animframe%a_human.count),Color.White,0,new Vector2(a_human.getModuleWidth()/2,a_human.getModuleHeight()),1.5f,SpriteEffects.None,0);
             if (Score.level > 50)
-                spriteBatch.Draw(dino, new Vector2(480, 333), new Rectangle?(a_dino.getCurrentModuleRect(animframe % a_dino.count)), Color.White, 0, new Vector2(a_dino.getModuleWidth() / 2, a_dino.getModuleHeight()), 1.5f, SpriteEffects.None, 0); ;
+                spriteBatch.Draw(dino, new Vector2(480, 333), a_dino.getCurrentModuleRect(animframe % a_dino.count), Color.White, 0, new Vector2(a_dino.getModuleWidth() / 2, a_dino.getModuleHeight()), 1.5f, SpriteEffects.None, 0);
 
             //Soft key
 
