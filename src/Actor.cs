@@ -60,7 +60,7 @@ namespace QuabeNix
         /// Any null argument returns 1 instead of throwing.
         /// </summary>
         public static int Compare(Actor x, Actor y) { return (x == null ||
-            x == null || y == null || y == null) ? 1 : x.CompareTo(y); }
+            y == null) ? 1 : x.CompareTo(y); }
 
        /// <summary>
        /// Position, velocity and animation stay at defaults; callers set them afterwards.
